@@ -53,6 +53,10 @@ public class Configuracion : MonoBehaviour
 
 	public static bool startGame = false;
 
+	// Written around a prize's sponsorship multiplier and its word on a stage card
+	public static string entradasPatrocinio = " (x";
+	public static string salidaPatrocinio = ")";
+
 	/// <summary>
 	/// Shaders are looked up and the originals recorded in Awake, before Start's Optimizacion may
 	/// swap them. That way RestoreShaders can put the originals back.

@@ -270,7 +270,7 @@ public class GetSetPlayerPrefs : MonoBehaviour
 		PlayerPrefs.SetInt ("CarrerasSinAcabar", carreras);
 	}
 	public static void SetDificultadGeneral(int dificultad, int victorias, int derrotas){
-		PlayerPrefs.SetInt ("Dificultad", dificultad);
+		PlayerPrefs.SetInt ("DificultadGeneral", dificultad);
 		PlayerPrefs.SetInt ("VictoriasConsecutivas", victorias);
 		PlayerPrefs.SetInt ("DerrotasConsecutivas", derrotas);
 	}

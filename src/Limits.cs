@@ -10,7 +10,7 @@ public class Limits : MonoBehaviour {
 	void Start () {	}
 
 	void Update () {
-		if(cochePlayer != null && IRDSStatistics.GetCanRace()) {
+		if(cochePlayer == null && IRDSStatistics.GetCanRace()) {
 			cochePlayer = IRDSStatistics.GetCurrentCar ().transform;
             if(IRDSStatistics.GetCurrentCar().tag != "Player"){
                 foreach(Transform hijo in cochePlayer){

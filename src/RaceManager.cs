@@ -1130,7 +1130,8 @@ public class RaceManager : MonoBehaviour {
 		AudioManager.AudioM.DisableListener();
 		AudioManager.AudioM.ResumeMusic();
 		GameManager.Resetear();
-		FadeScenes.FadeScenesscript.fadein("TORNEO");
+		if(!GameManager.tutorialAcabado) tutoScript.iniciaTuto3 = true;
+		else FadeScenes.FadeScenesscript.fadein("TORNEO");
 	}
 
 	public void musicOnOFF (){

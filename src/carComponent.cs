@@ -742,7 +742,7 @@ public class carComponent : MonoBehaviour
         control.maxSpeed = miVelocidadMaxima * this.apisonadoraMultiplicador_Power;
         control.motorPerformancePeak = PrfPeak * this.apisonadoraMultiplicador_Power;
         turboPart.SetActive(true);
-        StartCoroutine(ApisonadoraTimer(apisonadoraMultiplicador_Time));
+        StartCoroutine("ApisonadoraTimer", apisonadoraMultiplicador_Time);
     }
 
     /// <summary>
@@ -947,7 +947,7 @@ public class carComponent : MonoBehaviour
         control.maxSpeed = miVelocidadMaxima * this.turboMultiplicador_Power;
         control.motorPerformancePeak = PrfPeak * this.turboMultiplicador_Power;
         turboPart.SetActive(true);
-        StartCoroutine(turboTimer(turboMultiplicador_Time));
+        StartCoroutine("turboTimer", turboMultiplicador_Time);
 
     }
 
@@ -966,7 +966,7 @@ public class carComponent : MonoBehaviour
         carBody.gameObject.layer = 8;
         gameObject.layer = 8;
         shieldPref.gameObject.GetComponent<Animator>().SetBool("hasShield", true);
-        StartCoroutine(shieldTimer(safetyMultiplicador_Time));
+        StartCoroutine("shieldTimer", safetyMultiplicador_Time);
     }
 
     public void Oil()

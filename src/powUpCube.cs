@@ -89,8 +89,8 @@ public class powUpCube : MonoBehaviour
 	public void SonidoPw(int pwi)
 	{
 		Debug.Log("PwUpindex: " + pwi);
-		// Plays only when Sonido_Status is false, the opposite of the check in Update.
-		if(!GameManager.Sonido_Status)
+		// Plays only when Sonido_Status is true, as in Update.
+		if(GameManager.Sonido_Status)
 		{
 			// pwi must be a valid index into PwSounds, otherwise this throws
 			// IndexOutOfRangeException.

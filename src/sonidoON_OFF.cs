@@ -10,8 +10,8 @@ public class sonidoON_OFF : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-	// Mutes the click while Sonido_Status is true.
-	if (GameManager.Sonido_Status)
+	// Mutes the click while Sonido_Status is false.
+	if (!GameManager.Sonido_Status)
 		{
 			soundClick.mute = true;
 		}else{

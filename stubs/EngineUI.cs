@@ -1,0 +1,290 @@
+// A plain stand-in of the Unity engine for running the game's scripts here: UI, media, rendering and
+// physics types. They keep state only: nothing is drawn, played, animated or simulated, and a
+// raycast finds nothing (collision and trigger messages are sent by the host).
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace UnityEngine
+{
+	public enum ForceMode { Force = 0, Impulse = 1, VelocityChange = 2, Acceleration = 5 }
+
+	public class Camera : Behaviour
+	{
+		// The first enabled camera tagged "MainCamera" on an active object.
+		public static Camera main { get { return (Camera)Engine.FindAll(typeof(Camera)).FirstOrDefault(c => ((Camera)c).enabled && ((Camera)c).CompareTag("MainCamera")); } }
+	}
+
+	public class Light : Behaviour
+	{
+		public float intensity = 1f;
+		public Color color = Color.white;
+	}
+
+	public class Canvas : Behaviour { }
+
+	public class CanvasGroup : Behaviour
+	{
+		public float alpha = 1f;
+		public bool interactable = true;
+		public bool blocksRaycasts = true;
+	}
+
+	public class AudioClip : Object
+	{
+		public float length;
+	}
+
+	public class AudioListener : Behaviour
+	{
+		public static float volume = 1f;
+		public static bool pause;
+	}
+
+	public class AudioSource : Behaviour
+	{
+		public AudioClip clip;
+		public float volume = 1f, pitch = 1f, time;
+		public bool mute, loop, playOnAwake = true;
+		bool playing, paused;
+		// The last clip given to PlayOneShot and its volume scale.
+		public AudioClip lastOneShot;
+		public float lastOneShotVolume;
+
+		public bool isPlaying { get { return playing; } }
+		public void Play() { playing = true; paused = false; }
+		public void Stop() { playing = paused = false; time = 0f; }
+		// A paused source is not playing; Play or UnPause resumes it.
+		public void Pause() { if (playing) { playing = false; paused = true; } }
+		public void UnPause() { if (paused) Play(); }
+		public void PlayOneShot(AudioClip clip) { PlayOneShot(clip, 1f); }
+		public void PlayOneShot(AudioClip clip, float volumeScale) { lastOneShot = clip; lastOneShotVolume = volumeScale; }
+	}
+
+	public class Animator : Behaviour
+	{
+		readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
+		public float speed = 1f;
+		// The state last asked for with Play.
+		public string playedState;
+		public void SetBool(string name, bool value) { parameters[name] = value; }
+		public bool GetBool(string name) { return parameters.TryGetValue(name, out object v) && v is bool b && b; }
+		// No state machine runs, so a trigger stays set until reset.
+		public void SetTrigger(string name) { parameters[name] = true; }
+		public void ResetTrigger(string name) { parameters[name] = false; }
+		public void SetInteger(string name, int value) { parameters[name] = value; }
+		public int GetInteger(string name) { return parameters.TryGetValue(name, out object v) && v is int i ? i : 0; }
+		public void SetFloat(string name, float value) { parameters[name] = value; }
+		public float GetFloat(string name) { return parameters.TryGetValue(name, out object v) && v is float f ? f : 0f; }
+		public void Play(string stateName) { playedState = stateName; }
+	}
+
+	// Legacy animation: remembers the clip asked for ("" for the default clip) until stopped.
+	public class Animation : Behaviour
+	{
+		public string playing;
+		public bool isPlaying { get { return playing != null; } }
+		public bool IsPlaying(string name) { return playing == name; }
+		public bool Play() { playing = ""; return true; }
+		public bool Play(string animation) { playing = animation; return true; }
+		public void Stop() { playing = null; }
+	}
+
+	public class ParticleSystem : Component
+	{
+		public float startSize = 1f;
+		public int maxParticles = 1000;
+		bool playing;
+		public bool isPlaying { get { return playing; } }
+		public void Play() { playing = true; }
+		public void Stop() { playing = false; }
+	}
+
+	public class Shader : Object
+	{
+		static readonly Dictionary<string, Shader> shaders = new Dictionary<string, Shader>();
+		internal static void Reset() { shaders.Clear(); }
+		// One object per name, as the engine's shaders are.
+		public static Shader Find(string name)
+		{
+			if (!shaders.TryGetValue(name, out Shader s)) shaders[name] = s = new Shader { name = name };
+			return s;
+		}
+	}
+
+	public class Texture : Object
+	{
+		public int width, height;
+	}
+
+	public class Texture2D : Texture
+	{
+		public Texture2D(int width, int height) { this.width = width; this.height = height; }
+	}
+
+	public class Sprite : Object { }
+
+	public class Material : Object
+	{
+		Dictionary<string, Texture> textures = new Dictionary<string, Texture>();
+		Dictionary<string, Color> colors = new Dictionary<string, Color>();
+		public Shader shader;
+		public Material(Shader shader) { this.shader = shader; }
+		public Material(Material source)
+		{
+			shader = source.shader;
+			name = source.name;
+			textures = new Dictionary<string, Texture>(source.textures);
+			colors = new Dictionary<string, Color>(source.colors);
+		}
+		internal override Object CloneAsset() { return new Material(this); }
+		public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
+		public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
+		public Texture GetTexture(string propertyName) { return textures.TryGetValue(propertyName, out Texture t) ? t : null; }
+		public void SetTexture(string propertyName, Texture texture) { textures[propertyName] = texture; }
+		public Color GetColor(string propertyName) { return colors.TryGetValue(propertyName, out Color c) ? c : Color.white; }
+		public void SetColor(string propertyName, Color color) { colors[propertyName] = color; }
+	}
+
+	public class Mesh : Object { }
+
+	public class MeshFilter : Component
+	{
+		public Mesh mesh;
+		public Mesh sharedMesh { get { return mesh; } set { mesh = value; } }
+	}
+
+	public class Renderer : Component
+	{
+		public bool enabled = true;
+		public Material sharedMaterial;
+		[NonSerialized] bool own;
+		// As in Unity, the first read gives this renderer its own copy of the shared material.
+		public Material material
+		{
+			get
+			{
+				if (!own && sharedMaterial != null) sharedMaterial = new Material(sharedMaterial) { name = sharedMaterial.name + " (Instance)" };
+				own = true;
+				return sharedMaterial;
+			}
+			set { sharedMaterial = value; own = true; }
+		}
+	}
+
+	public class MeshRenderer : Renderer { }
+
+	public class PhysicMaterial : Object { }
+
+	public class Collider : Component
+	{
+		public bool enabled = true;
+		public bool isTrigger;
+		public PhysicMaterial sharedMaterial;
+		public PhysicMaterial material { get { return sharedMaterial; } set { sharedMaterial = value; } }
+	}
+
+	public class Rigidbody : Component
+	{
+		public Vector3 velocity, angularVelocity;
+		public float mass = 1f, drag, angularDrag = 0.05f;
+		public bool useGravity = true, isKinematic;
+		// No simulation: only impulses and velocity changes act, at once.
+		public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force) { velocity += Change(force, mode); }
+		public void AddRelativeForce(Vector3 force, ForceMode mode = ForceMode.Force) { AddForce(transform.TransformDirection(force), mode); }
+		public void AddTorque(Vector3 torque, ForceMode mode = ForceMode.Force) { angularVelocity += Change(torque, mode); }
+		Vector3 Change(Vector3 f, ForceMode mode)
+		{
+			if (isKinematic) return Vector3.zero;
+			return mode == ForceMode.Impulse ? f / mass : mode == ForceMode.VelocityChange ? f : Vector3.zero;
+		}
+	}
+
+	public struct ContactPoint
+	{
+		public Vector3 point { get; set; }
+		public Vector3 normal { get; set; }
+		public Collider thisCollider { get; set; }
+		public Collider otherCollider { get; set; }
+	}
+
+	// Built by the host for the collision messages it sends.
+	public class Collision
+	{
+		public GameObject gameObject { get; set; }
+		public ContactPoint[] contacts { get; set; } = new ContactPoint[0];
+		public Vector3 relativeVelocity { get; set; }
+		public Transform transform { get { return gameObject?.transform; } }
+		public Collider collider { get { return gameObject?.GetComponent<Collider>(); } }
+		public Rigidbody rigidbody { get { return gameObject?.GetComponent<Rigidbody>(); } }
+	}
+
+	public struct RaycastHit
+	{
+		public Vector3 point { get; set; }
+		public Vector3 normal { get; set; }
+		public float distance { get; set; }
+		public Collider collider { get; set; }
+		public Transform transform { get { return collider?.transform; } }
+		public Rigidbody rigidbody { get { return collider?.GetComponent<Rigidbody>(); } }
+	}
+
+	public static class Physics
+	{
+		public static bool Raycast(Ray ray, out RaycastHit hitInfo) { hitInfo = default(RaycastHit); return false; }
+		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo) { hitInfo = default(RaycastHit); return false; }
+		public static void IgnoreLayerCollision(int layer1, int layer2, bool ignore = true) { }
+	}
+
+	public struct LayerMask
+	{
+		// Unity's built-in layers and the game's car layer.
+		public static int NameToLayer(string layerName)
+		{
+			switch (layerName)
+			{
+				case "Default": return 0;
+				case "TransparentFX": return 1;
+				case "Ignore Raycast": return 2;
+				case "Water": return 4;
+				case "UI": return 5;
+				case "Car_Layer": return 31;
+				default: return -1;
+			}
+		}
+	}
+
+	public static class RenderSettings
+	{
+		public static Material skybox;
+	}
+}
+
+namespace UnityEngine.UI
+{
+	public class Graphic : Behaviour
+	{
+		public Color color = Color.white;
+	}
+
+	public class Text : Graphic
+	{
+		public string text = "";
+	}
+
+	public class Image : Graphic
+	{
+		public Sprite sprite;
+		public float fillAmount = 1f;
+	}
+}
+
+namespace UnityEngine.EventSystems
+{
+	public class BaseEventData { }
+
+	public class PointerEventData : BaseEventData
+	{
+		public Vector2 position;
+	}
+}

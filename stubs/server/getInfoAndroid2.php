@@ -1,0 +1,21 @@
+{
+	"coinspack1": 5000,
+	"coinspack2": 12000,
+	"coinspack3": 30000,
+	"coinspack4": 70000,
+	"coinspack5": 150000,
+	"coinsporvideo": 500,
+	"coinsponsor1": 5,
+	"coinsponsor2": 15,
+	"patrociniosporvideo": 1,
+	"porcentajeAnuncios": 30,
+	"capitulo": "Capitulo 1",
+	"capituloURL": "https://video.example/capitulo1",
+	"torneo_inicio": -172800,
+	"torneo_fin": -777600,
+	"sistemaAnuncios": "admob,chartboost",
+	"sistemaVideos": "unityads,adcolony,chartboost",
+	"inReview": "1.1",
+	"version": "1.0",
+	"jsonVersion": 3
+}

@@ -1,0 +1,373 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// The host's part shared by the tests: a clean engine and game state for each test, and the objects
+/// of the scenes as the scene files would hold them.
+/// </summary>
+public static class TestHost
+{
+	static readonly List<KeyValuePair<FieldInfo, object>> inicial = Snapshot();
+
+	// The statics as the program starts: every static field of the game's classes and of the
+	// plug-in stand-ins (the engine's own are cleared by Host.Reset).
+	static List<KeyValuePair<FieldInfo, object>> Snapshot()
+	{
+		var campos = new List<KeyValuePair<FieldInfo, object>>();
+		foreach (Type t in typeof(GameManager).Assembly.GetTypes().Concat(typeof(CarMain).Assembly.GetTypes()))
+		{
+			if (t.ContainsGenericParameters || (t.Namespace ?? "").StartsWith("UnityEngine"))
+			{
+				continue;
+			}
+			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(t.TypeHandle);
+			foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+			{
+				if (!f.IsLiteral && !f.IsInitOnly)
+				{
+					campos.Add(new KeyValuePair<FieldInfo, object>(f, Copy(f.GetValue(null))));
+				}
+			}
+		}
+		return campos;
+	}
+
+	static object Copy(object valor)
+	{
+		if (valor is IList lista && !(valor is Array))
+		{
+			var nueva = (IList)Activator.CreateInstance(valor.GetType());
+			foreach (object o in lista)
+			{
+				nueva.Add(o);
+			}
+			return nueva;
+		}
+		if (valor is IDictionary dic)
+		{
+			var nuevo = (IDictionary)Activator.CreateInstance(valor.GetType());
+			foreach (DictionaryEntry e in dic)
+			{
+				nuevo.Add(e.Key, e.Value);
+			}
+			return nuevo;
+		}
+		return valor is Array a ? a.Clone() : valor;
+	}
+
+	/// <summary>Clears the engine and puts every static of the game back to its starting value.</summary>
+	public static void Reset(string serverFolder = null)
+	{
+		Host.Reset();
+		foreach (var campo in inicial)
+		{
+			campo.Key.SetValue(null, Copy(campo.Value));
+		}
+		Host.ServerFolder = serverFolder;
+	}
+
+	/// <summary>The server stand-in's folder, stubs/server, as copied next to the tests.</summary>
+	public static string Server => System.IO.Path.Combine(AppContext.BaseDirectory, "server");
+
+	/// <summary>
+	/// Builds the object at a path ("A/B/C", parents made as needed) with a component of type T, lets
+	/// <paramref name="set"/> put the scene's inspector values in, then activates it (Awake runs).
+	/// </summary>
+	public static T Make<T>(string path, Action<T> set = null) where T : Component
+	{
+		GameObject go = Obj(path);
+		bool activo = go.activeSelf;
+		go.SetActive(false);
+		T c = go.GetComponent<T>() ?? go.AddComponent<T>();
+		set?.Invoke(c);
+		go.SetActive(activo);
+		return c;
+	}
+
+	/// <summary>The object at a path, made (active) with its parents where missing.</summary>
+	public static GameObject Obj(string path)
+	{
+		string[] partes = path.Split('/');
+		GameObject go = GameObject.Find(partes[0]) ?? new GameObject(partes[0]);
+		for (int i = 1; i < partes.Length; i++)
+		{
+			Transform hijo = go.transform.Find(partes[i]);
+			if (hijo == null)
+			{
+				hijo = new GameObject(partes[i]).transform;
+				hijo.parent = go.transform;
+			}
+			go = hijo.gameObject;
+		}
+		return go;
+	}
+
+	/// <summary>A Text at a path, as the scene's labels.</summary>
+	public static UnityEngine.UI.Text Text(string path, string texto = "")
+	{
+		return Make<UnityEngine.UI.Text>(path, t => t.text = texto);
+	}
+
+	/// <summary>
+	/// The scene's alert window, as AlertEventos documents it: "Alertas" holds the script and its
+	/// closed "Panel" with Titulo, Texto, BotonSi/Text, BotonNo/Text and BotonCerrar.
+	/// </summary>
+	public static AlertEventos Alert()
+	{
+		foreach (string p in new[] { "Titulo", "Texto", "BotonSi/Text", "BotonNo/Text" })
+		{
+			Text("Alertas/Panel/" + p);
+		}
+		Obj("Alertas/Panel/BotonCerrar");
+		Obj("Alertas/Panel").SetActive(false);
+		return Make<AlertEventos>("Alertas");
+	}
+
+	/// <summary>
+	/// Puts a scene object into every empty public GameObject or component field of c: an object
+	/// named as the field under <paramref name="under"/>, with a component of the field's type.
+	/// </summary>
+	public static void Fill(Component c, string under)
+	{
+		foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
+		{
+			bool pieza = f.FieldType == typeof(GameObject) || typeof(Component).IsAssignableFrom(f.FieldType);
+			if (pieza && f.GetValue(c) as UnityEngine.Object == null)
+			{
+				GameObject go = Obj(under + "/" + f.Name);
+				f.SetValue(c, f.FieldType == typeof(GameObject) ? go : go.GetComponent(f.FieldType) ?? go.AddComponent(f.FieldType));
+			}
+		}
+	}
+
+	/// <summary>
+	/// A shop window (CompraMonedas or CompraPatrocinios) as the scenes hold it, closed: title,
+	/// FREE_Pack, restore label, its labels, badges, content "yo" and busy panel "working" (objects
+	/// with a "Text") under root/BackgroundBlack; <paramref name="configuracion"/> is the canvas it
+	/// gives back in the menu.
+	/// </summary>
+	public static T Shop<T>(string root, Canvas configuracion = null) where T : MonoBehaviour
+	{
+		string bb = root + "/BackgroundBlack";
+		Text(bb + "/TextTitulo");
+		Text(bb + "/Button/PurchaseText");
+		Obj(bb + "/FREE_Pack");
+		T c = Make<T>(root);
+		typeof(T).GetField("configuracion").SetValue(c, configuracion);
+		Fill(c, bb);
+		foreach (FieldInfo f in typeof(T).GetFields())
+		{
+			if (f.FieldType == typeof(GameObject))
+			{
+				Text(bb + "/" + f.Name + "/Text");
+			}
+		}
+		c.gameObject.SetActive(false);
+		return c;
+	}
+
+	/// <summary>
+	/// The race scene ("GameManager") as its scene file holds it, plus what the startup scene leaves
+	/// running (AudioManager, GameCenter, AdsManager, the language, Configuracion) when missing. The
+	/// player's car is "&lt;coche&gt;(Clone)" (IRDS current car, position 1), each rival "IA&lt;n&gt;(Clone)"
+	/// (positions 2..), all with carComponent and the car's parts. Camera_Wow only with
+	/// <paramref name="intro"/>. The static race parameters the menus set (grid, laps) get defaults
+	/// when unset. Call Host.Frame() to run the Starts.
+	/// </summary>
+	public static RaceManager BuildRaceScene(string coche = "Coche", int rivales = 1, bool intro = true)
+	{
+		if (Application.loadedLevelName == "") Application.loadedLevelName = "GameManager";
+		if (AudioManager.AudioM == null)
+		{
+			Make<AudioManager>("AudioManager", a => a.clips = "Click Back Star Semaforo SemaforoStart InGame Final_Primero Final_Segundo Final_Tercero Final_Peor".Split(' ').Select(n => new AudioClip { name = n }).ToArray());
+		}
+		if (GameCenter.GameCenterScript == null) Make<GameCenter>("GameCenter");
+		if (AdsManager.AdsManagerScript == null) Make<AdsManager>("AdsManager");
+		if (IdiomaManager.Idioma.Count == 0) Make<IdiomaManager>("IdiomaManager");
+		if (Configuracion.ConfiguracionScript == null) Make<Configuracion>("Configuracion", c => c.materialsToChange = new Material[0]);
+		if (GameManager.datosParrilla == null)
+		{
+			GameManager.datosParrilla = Enumerable.Range(0, rivales + 1).Select(i => new Parrilla(i.ToString())).ToList();
+		}
+		if (GameManager.vueltas == 0) GameManager.vueltas = IRDSStatistics.totalLaps = 3;
+		AudioClip[] sonidos = Enumerable.Range(0, 7).Select(i => new AudioClip { name = "pw" + i }).ToArray();
+		Func<string, Material> mat = n => new Material((Shader)null) { name = n };
+
+		// Circuit: weather, trees, surfaces (PhysicMaterials pista, cesped, agua), limits, a power-up box.
+		PhysicMaterial pista = new PhysicMaterial { name = "pista" }, ces = new PhysicMaterial { name = "cesped" }, agua = new PhysicMaterial { name = "agua" };
+		foreach (string p in new[] { "Logica_Circuito/Arboles", "Logica_Circuito/AGUA/AguaProjector", "Logica_Circuito/Noche", "Logica_Circuito/LucesNoche", "Logica_Circuito/Relampagos" }) Obj(p);
+		foreach (string p in new[] { "Logica_Circuito/CFX2_Rain", "Logica_Circuito/CFX2_Rain/Rain", "Logica_Circuito/Lluvia" }) Make<ParticleSystem>(p);
+		Make<MeshRenderer>("Logica_Circuito/Carretera", r => r.sharedMaterial = mat("seca"));
+		Make<Collider>("Logica_Circuito/Pista", co => co.sharedMaterial = pista);
+		Make<Collider>("Logica_Circuito/Cesped", co => co.sharedMaterial = ces).gameObject.AddComponent<cesped>();
+		Make<Collider>("Logica_Circuito/Agua", co => co.sharedMaterial = agua);
+		Make<waterSplash>("Logica_Circuito/Agua", w => w.splashWater = w.gameObject.AddComponent<AudioSource>());
+		Make<Collider>("Logica_Circuito/Limites").gameObject.AddComponent<Limits>();
+		Make<Collider>("Logica_Circuito/PowUp", co => co.tag = "PowerUp");
+		Make<powUpCube>("Logica_Circuito/PowUp", b =>
+		{
+			b.gameObject.AddComponent<AudioSource>();
+			b.frame = Make<MeshRenderer>("Logica_Circuito/PowUp/Frame").transform;
+			b.questionMark = Make<MeshRenderer>("Logica_Circuito/PowUp/QuestionMark").transform;
+			b.shadow = Make<MeshRenderer>("Logica_Circuito/PowUp/Shadow").transform;
+			b.glowFx = Make<ParticleSystem>("Logica_Circuito/PowUp/Glow");
+			b.esferaPow = Obj("Logica_Circuito/PowUp/Esfera").transform;
+			b.powUpCollider = b.GetComponent<Collider>();
+			b.powCogido = Make<AudioSource>("Logica_Circuito/PowUp/Sonido");
+			b.PwSounds = sonidos;
+		});
+
+		// The power-ups' prefabs.
+		GameObject aceite = Make<aceite>("Prefabs/Aceite").gameObject;
+		GameObject hielo = Make<ice>("Prefabs/Hielo", i => { i.cubito = i.gameObject; i.gameObject.AddComponent<Rigidbody>(); i.cubohielo = Obj("Prefabs/BloqueHielo"); }).gameObject;
+		GameObject rueda = Make<tire>("Prefabs/Neumatico", t => { t.neumatico = t.gameObject; t.gameObject.AddComponent<Rigidbody>(); }).gameObject;
+		GameObject boomerang = Make<Boomerang>("Prefabs/Boomerang").gameObject;
+		boomerang.AddComponent<RotaBoomerang>();
+		GameObject api = Make<Animation>("Prefabs/Apisonadora").gameObject, apiTrans = Make<Animation>("Prefabs/ApisonadoraTrans").gameObject;
+		Make<Collider>("Prefabs/Apisonadora/Rodillo").gameObject.AddComponent<PwuApisonadora>();
+
+		// The cars.
+		var drivers = new List<IRDSCarControllerAI>();
+		for (int n = 0; n <= rivales; n++)
+		{
+			string nombre = n == 0 ? coche : "IA" + n, raiz = nombre + "(Clone)";
+			GameObject car = new GameObject(raiz) { layer = 31 };
+			IRDSCarControllerAI ai = car.AddComponent<IRDSCarControllerAI>();
+			ai.carName = nombre;
+			ai.racePosition = n + 1;
+			drivers.Add(ai);
+			foreach (Type t in new[] { typeof(IRDSCarControllInput), typeof(IRDSCarControllInputEdys), typeof(CarControl), typeof(Rigidbody), typeof(Collider), typeof(CarSound), typeof(AudioListener) }) car.AddComponent(t);
+			foreach (string w in new[] { "PivotFL/WheelMeshFL/WheelFL", "PivotFR/WheelMeshFR/WheelFR", "PivotRL/WheelMeshRL/WheelBkL", "PivotRR/WheelMeshRR/WheelBkR" })
+			{
+				Make<MeshRenderer>(raiz + "/Mesh/Wheels/" + w, r => r.sharedMaterial = mat("rueda"));
+			}
+			Obj(raiz + "/Blob");
+			Make<Camera>(raiz + "/CameraViews/Camera");
+			Make<SmoothFollow>(raiz + "/CameraViews/Exterior", sf => { sf.MainObj = car; sf.target = car.transform; }).gameObject.AddComponent<Camera>();
+			foreach (string p in new[] { "CameraViews/Clasica", "CameraViews/Casco" }) Make<Camera>(raiz + "/" + p);
+			foreach (string p in new[] { "PowerUp/Aceite", "PowerUp/Lanzador", "Turbo" }) Obj(raiz + "/" + p);
+			Make<MeshRenderer>(raiz + "/Mesh/Casco");
+			Make<Collider>(raiz + "/Body").gameObject.layer = 31;
+			Make<Animator>(raiz + "/Shield").gameObject.AddComponent<shieldSpawn>();
+			Make<sensor>(raiz + "/Sensor", s => { s.mainObj = car; s.pista = pista; s.cesped = ces; s.agua = agua; });
+			Func<string, Transform> P = p => car.transform.Find(p);
+			Make<carComponent>(raiz, cc =>
+			{
+				CarSound sonido = car.GetComponent<CarSound>();
+				cc.soyIA = n > 0;
+				cc.mainObject = car;
+				cc.Nivel_Turbo = cc.Nivel_Aceite = cc.Nivel_Safety = cc.Nivel_Boomerang = cc.Nivel_Rueda = cc.Nivel_Hielo = cc.Nivel_Apisonadora = 1;
+				cc.engineClip = new AudioClip { name = "motor" };
+				cc.skidClip = new AudioClip { name = "derrape" };
+				cc.powerClips = sonidos;
+				cc.reciboHielo = cc.reciboNeumatico = cc.reciboApisonadora = cc.reciboBoomerang = new AudioClip { name = "golpe" };
+				cc.carBody = P("Body").GetComponent<Collider>();
+				cc.shieldPref = P("Shield");
+				cc.aceitePref = aceite;
+				cc.aceiteInstancia = P("PowerUp/Aceite");
+				cc.Lanzador = P("PowerUp/Lanzador");
+				cc.cubitoHielo = hielo;
+				cc.neumaticoPref = rueda;
+				cc.Boomerang = boomerang;
+				cc.ApisonadoraPref = api;
+				cc.ApisonadoraPrefTrans = apiTrans;
+				cc.turboPart = P("Turbo").gameObject;
+				cc.sensor = P("Sensor").gameObject;
+				cc.carListener = car.GetComponent<AudioListener>();
+				cc.carSoundSource = car.AddComponent<AudioSource>();
+				cc.carEngineSource = sonido.EngineAudio;
+				cc.carSkidSource = sonido.SkidAudio;
+				cc.carPowerUp = car.AddComponent<AudioSource>();
+				cc.carRecibirPowerUp = car.AddComponent<AudioSource>();
+				cc.camaraClasica = P("CameraViews/Clasica").GetComponent<Camera>();
+				cc.camaraCasco = P("CameraViews/Casco").GetComponent<Camera>();
+				cc.camaraExt = P("CameraViews/Exterior").GetComponent<Camera>();
+				cc.Casco = P("Mesh/Casco");
+			});
+		}
+		Make<IRDSLevelLoadVariables>("LevelLoad", l => l.selectedCar = coche);
+		Make<IRDSStatistics>("LevelLoad", s => s.drivers = drivers.ToArray());
+		IRDSStatistics.currentCar = drivers[0];
+		Make<carManager>("CarManager");
+
+		// Start lights, intro camera, flag, automatic quality, scene fade.
+		Make<Animation>("Semaforo/semaforo");
+		for (int i = 1; i <= 3; i++)
+		{
+			Obj("Semaforo/semaforo/Semaforo_" + i).SetActive(false);
+			Obj("Semaforo/semaforo/Semaforo_" + i + "Off");
+		}
+		if (intro) Make<CamaraWOw>("Camera_Wow").gameObject.AddComponent<Camera>();
+		Make<Bandera>("Bandera");
+		Make<CalidadSegunFPS>("CalidadSegunFPS");
+		Make<FadeScenes>("FadeScenes", fs => { fs.gameObject.AddComponent<Canvas>(); fs.gameObject.AddComponent<Animator>(); fs.gameObject.AddComponent<CanvasGroup>().alpha = 0f; });
+
+		// The race's canvases.
+		const string ui = "Logica_Juego/Canvas/";
+		Obj("Logica_Juego/Skidmarks");
+		foreach (string t in new[] { "Panel_Menu_Sup/Tiempo_txt", "Panel_Menu_Sup/Lap_txt", "Panel_Menu_Sup/Lapcont_txt", "Panel_Menu_Sup/Pos_txt", "Panel_Menu_Sup/PosCont_txt", "Panel/Bttn_Control/ControlPos", "Panel/Bttn_Camera/CamPos", "Panel/Bttn_Music/Text", "Panel/Bttn_Sound/Text", "Panel/Reintentos/Text", "Panel/AlertaReintentos/Text", "Panel/AlertaReintentos/Aceptar/Text", "Panel/AlertaReintentos/Cancelar/Text", "VoyAlReves/Text" })
+		{
+			Text(ui + t);
+		}
+		foreach (string t in new[] { "Panel/Bttn_Music/Image_ON", "Panel/Bttn_Music/Image_OFF", "Panel/Bttn_Sound/Image_ON", "Panel/Bttn_Sound/Image_OFF", "Panel_Accelerometer" }) Obj(ui + t);
+		foreach (string b in new[] { "frena", "derecha", "izquierda" }) Make<UI_button>(ui + "Panel_Analog/" + b, u => u.boton = b);
+		Make<Tutoriales>(ui + "Tutoriales", t => { t.finalTuto1 = Obj(ui + "Tutoriales/FinalTuto1"); t.finalTuto2 = Obj(ui + "Tutoriales/FinalTuto2"); });
+		Obj(ui + "Tutoriales/FinalTuto1").SetActive(false);
+		Obj(ui + "Tutoriales/FinalTuto2").SetActive(false);
+		Obj(ui + "Panel/AlertaReintentos").SetActive(false);
+		Obj(ui + "VoyAlReves").SetActive(false);
+		Text("Logica_Juego/Tap2Start/tap2Start");
+		Obj("Logica_Juego/Tap2Start").SetActive(false);
+		Text("Logica_Juego/BanderaCuadros/Text");
+		const string fin = "Logica_Juego/FinalTorneo/Image/";
+		foreach (string t in new[] { "TextPosicion", "TextTiempo", "TextEstrellas", "TextRecord", "TextReto", "TextPremio", "Button/Text" }) Text(fin + t);
+		Make<BlinkText>(fin + "TextRecord").enabled = false;
+		Make<ActualizaMenuSuperior>("Logica_Juego/MenuBarra", a => { a.textMonedas = Text("Logica_Juego/MenuBarra/Monedas"); a.textPatrocinios = Text("Logica_Juego/MenuBarra/Patrocinios"); a.textEstrellas = Text("Logica_Juego/MenuBarra/Estrellas"); });
+		if (MenuEntrada.MenuEntradaScript == null)
+		{
+			// The main menu's script, left referenced by its static when the menu scene unloaded.
+			GameObject menu = new GameObject("MenuEntrada");
+			menu.SetActive(false);
+			MenuEntrada.MenuEntradaScript = menu.AddComponent<MenuEntrada>();
+		}
+		Alert();
+
+		return Make<RaceManager>("Logica_Juego/RaceManager", r =>
+		{
+			r.lluviaPref = Obj("Logica_Circuito/Lluvia");
+			r.nochePref = Obj("Logica_Circuito/Noche");
+			r.lucesNochePref = Obj("Logica_Circuito/LucesNoche");
+			r.relampagosPref = Obj("Logica_Circuito/Relampagos");
+			r.carreteraPref = Obj("Logica_Circuito/Carretera");
+			r.carreteraSeca = mat("seca");
+			r.carreteraMojada = mat("mojada");
+			r.diaSeco = mat("diaSeco");
+			r.diaHumedo = mat("diaHumedo");
+			r.nocheSeco = mat("nocheSeco");
+			r.nocheHumedo = mat("nocheHumedo");
+			r.panel_Accelerometer = Obj(ui + "Panel_Accelerometer");
+			r.panelPause = Obj(ui + "Panel");
+			r.panelSuperiorCanvas = Obj(ui + "Panel_Menu_Sup");
+			r.panelAnalogCanvas = Obj(ui + "Panel_Analog");
+			r.banderaCuadrosCanvas = Obj("Logica_Juego/BanderaCuadros");
+			r.finalTorneoCanvas = Obj("Logica_Juego/FinalTorneo");
+			r.menuBarra = Obj("Logica_Juego/MenuBarra");
+			r.cameraIRDS = Make<Camera>("Logica_Juego/CameraIRDS");
+			r.star = new[] { 1, 2, 3 }.Select(i => Make<UnityEngine.UI.Image>(fin + "Star" + i).gameObject).ToArray();
+			r.miniDriversIcons = new[] { Obj(fin + "MiniGana"), Obj(fin + "MiniPierde") };
+			r.starImage = new Sprite { name = "estrella" };
+			r.bandera2 = Obj("Bandera");
+			r.powerUpsSounds = sonidos;
+			r.voyAlRevesPanel = Obj(ui + "VoyAlReves");
+			r.voyAlReves = r.voyAlRevesPanel.AddComponent<AudioSource>();
+			r.Ruedas_tipo = new Texture[] { new Texture2D(1, 1) { name = "seco" }, new Texture2D(1, 1) { name = "lluvia" } };
+		});
+	}
+}
