@@ -16,7 +16,9 @@ public class Tutoriales : MonoBehaviour
 
 	private bool finalMostrado;
 
-	void Update()
+	// LateUpdate, after RaceManager has set the time scale for the frame, so the scale set here is
+	// the one the next scene starts with.
+	void LateUpdate()
 	{
 		if (iniciaTuto3)
 		{
@@ -37,7 +39,7 @@ public class Tutoriales : MonoBehaviour
 
 	void FinalTutorial(GameObject pantallaFinal, int tutorial, GameManager.Tipos_Carrera siguiente)
 	{
-		// The race is frozen (time scale 0), so the tap is read on a frame after the screen shows.
+		// The end screen shows over the frozen race; a tap on a later frame goes on.
 		if (!finalMostrado)
 		{
 			finalMostrado = true;

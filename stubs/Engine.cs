@@ -38,8 +38,6 @@ namespace UnityEngine
 
 		public static Object Instantiate(Object original) { return Engine.Clone(original, null, null); }
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Engine.Clone(original, position, rotation); }
-		public static T Instantiate<T>(T original) where T : Object { return (T)Engine.Clone(original, null, null); }
-		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Engine.Clone(original, position, rotation); }
 		public static void Destroy(Object obj) { Destroy(obj, 0f); }
 		public static void Destroy(Object obj, float t) { Engine.Destroy(obj, t); }
 		public static void DestroyImmediate(Object obj) { Engine.DestroyNow(obj); }
@@ -54,16 +52,8 @@ namespace UnityEngine
 		public static T[] FindObjectsOfType<T>() where T : Object { return Engine.FindAll(typeof(T)).Cast<T>().ToArray(); }
 	}
 
-	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
-	public sealed class RequireComponent : Attribute
-	{
-		public Type[] types;
-		public RequireComponent(Type t) { types = new[] { t }; }
-		public RequireComponent(Type t, Type t2) { types = new[] { t, t2 }; }
-	}
 	[AttributeUsage(AttributeTargets.Class)] public sealed class AddComponentMenu : Attribute { public AddComponentMenu(string menuName) { } }
 	[AttributeUsage(AttributeTargets.Field)] public sealed class HideInInspector : Attribute { }
-	[AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
 	[AttributeUsage(AttributeTargets.Field)] public sealed class RangeAttribute : Attribute { public RangeAttribute(float min, float max) { } }
 
 	public class Component : Object
@@ -71,14 +61,11 @@ namespace UnityEngine
 		internal GameObject go;
 		public GameObject gameObject { get { return go; } }
 		public Transform transform { get { return go?.transform; } }
-		public override string name { get { return go != null ? go.name : base.name; } set { if (go != null) go.name = value; else base.name = value; } }
+		public override string name { get { return (object)go != null ? go.name : base.name; } set { if ((object)go != null) go.name = value; else base.name = value; } }
 		public string tag { get { return go.tag; } set { go.tag = value; } }
-		public bool CompareTag(string t) { return go.tag == t; }
 		public T GetComponent<T>() { return go.GetComponent<T>(); }
 		public Component GetComponent(Type type) { return go.GetComponent(type); }
-		public T GetComponentInChildren<T>() { return go.GetComponentInChildren<T>(); }
 		public T[] GetComponents<T>() { return go.GetComponents<T>(); }
-		public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return go.GetComponentsInChildren<T>(includeInactive); }
 		public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) { go.SendMessage(methodName, value, options); }
 		public void SendMessage(string methodName, SendMessageOptions options) { go.SendMessage(methodName, null, options); }
 		// Unity 4 shortcuts.
@@ -88,8 +75,6 @@ namespace UnityEngine
 		public Animation animation { get { return GetComponent<Animation>(); } }
 		public ParticleSystem particleSystem { get { return GetComponent<ParticleSystem>(); } }
 		public Collider collider { get { return GetComponent<Collider>(); } }
-		public Camera camera { get { return GetComponent<Camera>(); } }
-		public Light light { get { return GetComponent<Light>(); } }
 	}
 
 	public class Behaviour : Component
@@ -106,7 +91,6 @@ namespace UnityEngine
 				if (mb != null && mb.awoken && go != null && go.inHierarchy && !destroyed) Engine.Call(mb, value ? "OnEnable" : "OnDisable");
 			}
 		}
-		public bool isActiveAndEnabled { get { return en && go != null && go.activeInHierarchy; } }
 	}
 
 	public class MonoBehaviour : Behaviour
@@ -140,7 +124,6 @@ namespace UnityEngine
 				Routines.Remove(c);
 			}
 		}
-		public static void print(object message) { Debug.Log(message); }
 	}
 
 	public class YieldInstruction { }
@@ -176,16 +159,11 @@ namespace UnityEngine
 			inHierarchy = true;
 			Engine.objects.Add(this);
 		}
-		public GameObject(string name, params Type[] components) : this(name)
-		{
-			foreach (Type t in components) AddComponent(t);
-		}
 
 		public Transform transform { get { return (Transform)comps[0]; } }
 		public GameObject gameObject { get { return this; } }
 		public bool activeSelf { get { return self; } }
 		public bool activeInHierarchy { get { return inHierarchy && !destroyed; } }
-		public bool CompareTag(string t) { return tag == t; }
 
 		public void SetActive(bool value)
 		{
@@ -194,32 +172,40 @@ namespace UnityEngine
 			Refresh();
 		}
 
-		// Recomputes activity down the hierarchy, sending Awake/OnEnable or OnDisable on changes.
+		// Recomputes activity down the hierarchy; once every flag is set, sends Awake/OnEnable or OnDisable.
 		internal void Refresh()
+		{
+			var changed = new List<GameObject>();
+			Mark(changed);
+			foreach (GameObject g in changed)
+			{
+				bool now = g.inHierarchy;
+				foreach (MonoBehaviour mb in g.comps.OfType<MonoBehaviour>().ToList())
+				{
+					if (mb.destroyed || g.inHierarchy != now) continue;
+					if (now) Engine.Activate(mb);
+					else if (mb.awoken)
+					{
+						if (mb.en) Engine.Call(mb, "OnDisable");
+						mb.StopAllCoroutines();
+					}
+				}
+			}
+		}
+
+		void Mark(List<GameObject> changed)
 		{
 			Transform p = transform.parentT;
 			bool now = self && !destroyed && (p == null || p.go.inHierarchy);
 			if (now == inHierarchy) return;
 			inHierarchy = now;
-			foreach (MonoBehaviour mb in comps.OfType<MonoBehaviour>().ToList())
-			{
-				if (mb.destroyed) continue;
-				if (now) Engine.Activate(mb);
-				else if (mb.awoken)
-				{
-					if (mb.en) Engine.Call(mb, "OnDisable");
-					mb.StopAllCoroutines();
-				}
-			}
-			foreach (Transform c in transform.children.ToList()) c.go.Refresh();
+			changed.Add(this);
+			foreach (Transform c in transform.children) c.go.Mark(changed);
 		}
 
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 		public Component AddComponent(Type type)
 		{
-			foreach (RequireComponent r in type.GetCustomAttributes(typeof(RequireComponent), true))
-				foreach (Type t in r.types)
-					if (!t.IsAbstract && GetComponent(t) == null) AddComponent(t);
 			Component c = Engine.Attach(this, type);
 			if (c is MonoBehaviour mb && inHierarchy) Engine.Activate(mb);
 			return c;
@@ -228,19 +214,6 @@ namespace UnityEngine
 		public Component GetComponent(Type type) { return comps.FirstOrDefault(c => !c.destroyed && type.IsInstanceOfType(c)); }
 		public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
 		public T[] GetComponents<T>() { return comps.Where(c => !c.destroyed && c is T).Cast<T>().ToArray(); }
-		public T GetComponentInChildren<T>() { return GetComponentsInChildren<T>(false).FirstOrDefault(); }
-		public T[] GetComponentsInChildren<T>(bool includeInactive = false)
-		{
-			var found = new List<T>();
-			Collect(this, includeInactive, found);
-			return found.ToArray();
-		}
-		static void Collect<T>(GameObject g, bool inactive, List<T> found)
-		{
-			if (!inactive && !g.activeInHierarchy) return;
-			found.AddRange(g.GetComponents<T>());
-			foreach (Transform c in g.transform.children) Collect(c.go, inactive, found);
-		}
 
 		// Calls the named method (private too) on every script of the object, with one argument if given.
 		public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
@@ -274,9 +247,6 @@ namespace UnityEngine
 			}
 			return null;
 		}
-		public static GameObject FindWithTag(string tag) { return FindGameObjectsWithTag(tag).FirstOrDefault(); }
-		public static GameObject FindGameObjectWithTag(string tag) { return FindWithTag(tag); }
-		public static GameObject[] FindGameObjectsWithTag(string tag) { return Engine.objects.Where(g => g.activeInHierarchy && g.tag == tag).ToArray(); }
 
 		// Unity 4 shortcuts.
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
@@ -285,8 +255,6 @@ namespace UnityEngine
 		public Animation animation { get { return GetComponent<Animation>(); } }
 		public ParticleSystem particleSystem { get { return GetComponent<ParticleSystem>(); } }
 		public Collider collider { get { return GetComponent<Collider>(); } }
-		public Camera camera { get { return GetComponent<Camera>(); } }
-		public Light light { get { return GetComponent<Light>(); } }
 	}
 
 	public class Transform : Component, IEnumerable
@@ -311,10 +279,8 @@ namespace UnityEngine
 		}
 		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
 		public Vector3 localEulerAngles { get { return lr.eulerAngles; } set { lr = Quaternion.Euler(value); } }
-		public Vector3 lossyScale { get { return parentT == null ? ls : Vector3.Scale(parentT.lossyScale, ls); } }
-		public Vector3 forward { get { return rotation * Vector3.forward; } set { rotation = Quaternion.LookRotation(value); } }
-		public Vector3 right { get { return rotation * Vector3.right; } }
-		public Vector3 up { get { return rotation * Vector3.up; } }
+		public Vector3 forward { get { return rotation * Vector3.forward; } }
+		internal Vector3 lossyScale { get { return parentT == null ? ls : Vector3.Scale(parentT.lossyScale, ls); } }
 
 		public Vector3 TransformPoint(Vector3 p)
 		{
@@ -328,10 +294,8 @@ namespace UnityEngine
 		}
 		static float Div(float a, float b) { return b == 0f ? 0f : a / b; }
 		public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
-		public Vector3 InverseTransformDirection(Vector3 d) { return Quaternion.Inverse(rotation) * d; }
 
 		public Transform parent { get { return parentT; } set { SetParent(value, true); } }
-		public void SetParent(Transform p) { SetParent(p, true); }
 		public void SetParent(Transform p, bool worldPositionStays)
 		{
 			if (p == this || (p != null && p.IsChildOf(this))) return;
@@ -353,8 +317,7 @@ namespace UnityEngine
 		public Transform root { get { Transform t = this; while (t.parentT != null) t = t.parentT; return t; } }
 		public int childCount { get { return children.Count; } }
 		public Transform GetChild(int index) { return children[index]; }
-		public bool IsChildOf(Transform p) { for (Transform t = this; t != null; t = t.parentT) if (t == p) return true; return false; }
-		public void DetachChildren() { foreach (Transform c in children.ToList()) c.SetParent(null); }
+		bool IsChildOf(Transform p) { for (Transform t = this; t != null; t = t.parentT) if (t == p) return true; return false; }
 		public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
 
 		// A path of child names, inactive children included.
@@ -368,10 +331,7 @@ namespace UnityEngine
 			}
 			return t;
 		}
-		public Transform FindChild(string path) { return Find(path); }
 
-		public void Translate(Vector3 t, Space relativeTo = Space.Self) { position += relativeTo == Space.Self ? TransformDirection(t) : t; }
-		public void Translate(float x, float y, float z, Space relativeTo = Space.Self) { Translate(new Vector3(x, y, z), relativeTo); }
 		public void Rotate(Vector3 euler, Space relativeTo = Space.Self)
 		{
 			if (relativeTo == Space.Self) lr = lr * Quaternion.Euler(euler);
@@ -379,7 +339,6 @@ namespace UnityEngine
 		}
 		public void Rotate(float x, float y, float z, Space relativeTo = Space.Self) { Rotate(new Vector3(x, y, z), relativeTo); }
 		public void LookAt(Transform target) { LookAt(target.position, Vector3.up); }
-		public void LookAt(Vector3 worldPosition) { LookAt(worldPosition, Vector3.up); }
 		public void LookAt(Vector3 worldPosition, Vector3 worldUp)
 		{
 			Vector3 d = worldPosition - position;
@@ -685,13 +644,13 @@ namespace UnityEngine
 			return g;
 		}
 
-		// Unity copies the serialized fields: public (or [SerializeField]) fields of serializable types;
+		// Unity copies the serialized fields: public fields of serializable types;
 		// the engine's own components copy all their state.
 		static void CopyFields(object src, object dst, Dictionary<Object, Object> map)
 		{
 			for (Type t = src.GetType(); t != null && t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component); t = t.BaseType)
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-					if (!f.IsDefined(typeof(NonSerializedAttribute), false) && (IsEngine(t) || (f.IsPublic || f.IsDefined(typeof(SerializeField), false)) && Serializable(f.FieldType)))
+					if (!f.IsDefined(typeof(NonSerializedAttribute), false) && (IsEngine(t) || f.IsPublic && Serializable(f.FieldType)))
 						f.SetValue(dst, CopyValue(f.GetValue(src), map, 0));
 			if (src is Behaviour b) ((Behaviour)dst).en = b.en;
 		}

@@ -162,7 +162,6 @@ namespace UnityEngine
 		public static float unscaledDeltaTime { get; private set; }
 		public static float timeScale { get; set; } = 1f;
 		public static int frameCount { get; private set; }
-		public static float fixedDeltaTime { get; set; } = 0.02f;
 
 		internal static void Advance(float dt)
 		{
@@ -179,17 +178,13 @@ namespace UnityEngine
 			deltaTime = unscaledDeltaTime = 0f;
 			timeScale = 1f;
 			frameCount = 0;
-			fixedDeltaTime = 0.02f;
 		}
 	}
 
 	public struct Touch
 	{
-		public int fingerId { get; set; }
 		public Vector2 position { get; set; }
 		public Vector2 deltaPosition { get; set; }
-		public float deltaTime { get; set; }
-		public int tapCount { get; set; }
 		public TouchPhase phase { get; set; }
 	}
 
@@ -217,7 +212,6 @@ namespace UnityEngine
 		public static void SetJoystickNames(params string[] names) { joysticks = names ?? new string[0]; }
 
 		public static int touchCount { get { return touchList.Length; } }
-		public static Touch[] touches { get { return (Touch[])touchList.Clone(); } }
 		public static Touch GetTouch(int index) { return touchList[index]; }
 		public static bool GetMouseButtonDown(int button) { return buttonsDown.Contains(button); }
 		public static float GetAxis(string axisName) { return axes.TryGetValue(axisName, out float v) ? v : 0f; }
@@ -235,7 +229,7 @@ namespace UnityEngine
 	{
 		public static string deviceModel, deviceName, operatingSystem;
 		public static DeviceType deviceType;
-		public static int graphicsShaderLevel, graphicsMemorySize, processorCount, systemMemorySize;
+		public static int graphicsShaderLevel, graphicsMemorySize, processorCount;
 		static SystemInfo() { Reset(); }
 		internal static void Reset()
 		{
@@ -246,7 +240,6 @@ namespace UnityEngine
 			graphicsShaderLevel = 30;
 			graphicsMemorySize = 256;
 			processorCount = 4;
-			systemMemorySize = 2048;
 		}
 	}
 
@@ -300,13 +293,10 @@ namespace UnityEngine
 		public static readonly List<string> errors = new List<string>();
 		internal static void Reset() { errors.Clear(); }
 		public static void Log(object message) { }
-		public static void Log(object message, Object context) { }
-		public static void LogWarning(object message) { }
 		public static void LogError(object message) { errors.Add(message?.ToString()); }
 		public static void LogException(Exception e) { errors.Add(e.ToString()); }
 		public static void DrawRay(Vector3 start, Vector3 dir) { }
 		public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
-		public static void DrawLine(Vector3 start, Vector3 end) { }
 	}
 }
 

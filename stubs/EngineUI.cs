@@ -12,13 +12,7 @@ namespace UnityEngine
 	public class Camera : Behaviour
 	{
 		// The first enabled camera tagged "MainCamera" on an active object.
-		public static Camera main { get { return (Camera)Engine.FindAll(typeof(Camera)).FirstOrDefault(c => ((Camera)c).enabled && ((Camera)c).CompareTag("MainCamera")); } }
-	}
-
-	public class Light : Behaviour
-	{
-		public float intensity = 1f;
-		public Color color = Color.white;
+		public static Camera main { get { return Engine.FindAll(typeof(Camera)).Cast<Camera>().FirstOrDefault(c => c.enabled && c.tag == "MainCamera"); } }
 	}
 
 	public class Canvas : Behaviour { }
@@ -26,14 +20,9 @@ namespace UnityEngine
 	public class CanvasGroup : Behaviour
 	{
 		public float alpha = 1f;
-		public bool interactable = true;
-		public bool blocksRaycasts = true;
 	}
 
-	public class AudioClip : Object
-	{
-		public float length;
-	}
+	public class AudioClip : Object { }
 
 	public class AudioListener : Behaviour
 	{
@@ -44,8 +33,8 @@ namespace UnityEngine
 	public class AudioSource : Behaviour
 	{
 		public AudioClip clip;
-		public float volume = 1f, pitch = 1f, time;
-		public bool mute, loop, playOnAwake = true;
+		public float volume = 1f, pitch = 1f;
+		public bool mute, loop;
 		bool playing, paused;
 		// The last clip given to PlayOneShot and its volume scale.
 		public AudioClip lastOneShot;
@@ -53,29 +42,22 @@ namespace UnityEngine
 
 		public bool isPlaying { get { return playing; } }
 		public void Play() { playing = true; paused = false; }
-		public void Stop() { playing = paused = false; time = 0f; }
-		// A paused source is not playing; Play or UnPause resumes it.
+		public void Stop() { playing = paused = false; }
+		// A paused source is not playing; Play resumes it.
 		public void Pause() { if (playing) { playing = false; paused = true; } }
-		public void UnPause() { if (paused) Play(); }
-		public void PlayOneShot(AudioClip clip) { PlayOneShot(clip, 1f); }
-		public void PlayOneShot(AudioClip clip, float volumeScale) { lastOneShot = clip; lastOneShotVolume = volumeScale; }
+		public void PlayOneShot(AudioClip clip, float volumeScale = 1f) { lastOneShot = clip; lastOneShotVolume = volumeScale; }
 	}
 
 	public class Animator : Behaviour
 	{
-		readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
+		readonly Dictionary<string, bool> parameters = new Dictionary<string, bool>();
 		public float speed = 1f;
 		// The state last asked for with Play.
 		public string playedState;
 		public void SetBool(string name, bool value) { parameters[name] = value; }
-		public bool GetBool(string name) { return parameters.TryGetValue(name, out object v) && v is bool b && b; }
-		// No state machine runs, so a trigger stays set until reset.
+		public bool GetBool(string name) { return parameters.TryGetValue(name, out bool b) && b; }
+		// No state machine runs, so a trigger stays set.
 		public void SetTrigger(string name) { parameters[name] = true; }
-		public void ResetTrigger(string name) { parameters[name] = false; }
-		public void SetInteger(string name, int value) { parameters[name] = value; }
-		public int GetInteger(string name) { return parameters.TryGetValue(name, out object v) && v is int i ? i : 0; }
-		public void SetFloat(string name, float value) { parameters[name] = value; }
-		public float GetFloat(string name) { return parameters.TryGetValue(name, out object v) && v is float f ? f : 0f; }
 		public void Play(string stateName) { playedState = stateName; }
 	}
 
@@ -127,23 +109,19 @@ namespace UnityEngine
 	public class Material : Object
 	{
 		Dictionary<string, Texture> textures = new Dictionary<string, Texture>();
-		Dictionary<string, Color> colors = new Dictionary<string, Color>();
 		public Shader shader;
+		public Color color = Color.white;
 		public Material(Shader shader) { this.shader = shader; }
 		public Material(Material source)
 		{
 			shader = source.shader;
 			name = source.name;
+			color = source.color;
 			textures = new Dictionary<string, Texture>(source.textures);
-			colors = new Dictionary<string, Color>(source.colors);
 		}
 		internal override Object CloneAsset() { return new Material(this); }
-		public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
-		public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
 		public Texture GetTexture(string propertyName) { return textures.TryGetValue(propertyName, out Texture t) ? t : null; }
 		public void SetTexture(string propertyName, Texture texture) { textures[propertyName] = texture; }
-		public Color GetColor(string propertyName) { return colors.TryGetValue(propertyName, out Color c) ? c : Color.white; }
-		public void SetColor(string propertyName, Color color) { colors[propertyName] = color; }
 	}
 
 	public class Mesh : Object { }
@@ -151,7 +129,6 @@ namespace UnityEngine
 	public class MeshFilter : Component
 	{
 		public Mesh mesh;
-		public Mesh sharedMesh { get { return mesh; } set { mesh = value; } }
 	}
 
 	public class Renderer : Component
@@ -179,33 +156,24 @@ namespace UnityEngine
 	public class Collider : Component
 	{
 		public bool enabled = true;
-		public bool isTrigger;
 		public PhysicMaterial sharedMaterial;
-		public PhysicMaterial material { get { return sharedMaterial; } set { sharedMaterial = value; } }
 	}
 
 	public class Rigidbody : Component
 	{
 		public Vector3 velocity, angularVelocity;
 		public float mass = 1f, drag, angularDrag = 0.05f;
-		public bool useGravity = true, isKinematic;
 		// No simulation: only impulses and velocity changes act, at once.
 		public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force) { velocity += Change(force, mode); }
 		public void AddRelativeForce(Vector3 force, ForceMode mode = ForceMode.Force) { AddForce(transform.TransformDirection(force), mode); }
 		public void AddTorque(Vector3 torque, ForceMode mode = ForceMode.Force) { angularVelocity += Change(torque, mode); }
-		Vector3 Change(Vector3 f, ForceMode mode)
-		{
-			if (isKinematic) return Vector3.zero;
-			return mode == ForceMode.Impulse ? f / mass : mode == ForceMode.VelocityChange ? f : Vector3.zero;
-		}
+		Vector3 Change(Vector3 f, ForceMode mode) { return mode == ForceMode.Impulse ? f / mass : mode == ForceMode.VelocityChange ? f : Vector3.zero; }
 	}
 
 	public struct ContactPoint
 	{
 		public Vector3 point { get; set; }
 		public Vector3 normal { get; set; }
-		public Collider thisCollider { get; set; }
-		public Collider otherCollider { get; set; }
 	}
 
 	// Built by the host for the collision messages it sends.
@@ -213,20 +181,14 @@ namespace UnityEngine
 	{
 		public GameObject gameObject { get; set; }
 		public ContactPoint[] contacts { get; set; } = new ContactPoint[0];
-		public Vector3 relativeVelocity { get; set; }
 		public Transform transform { get { return gameObject?.transform; } }
-		public Collider collider { get { return gameObject?.GetComponent<Collider>(); } }
 		public Rigidbody rigidbody { get { return gameObject?.GetComponent<Rigidbody>(); } }
 	}
 
 	public struct RaycastHit
 	{
-		public Vector3 point { get; set; }
-		public Vector3 normal { get; set; }
 		public float distance { get; set; }
-		public Collider collider { get; set; }
-		public Transform transform { get { return collider?.transform; } }
-		public Rigidbody rigidbody { get { return collider?.GetComponent<Rigidbody>(); } }
+		public Transform transform { get; set; }
 	}
 
 	public static class Physics

@@ -501,4 +501,48 @@ public class ShopsAndAlertsTests
 		Assert.Equal(aceptar && !tutorial ? 1 : 0, PlayerPrefs.GetInt("CarrerasSinAcabar"));
 		Assert.Equal(aceptar || !tutorial, GameManager.tutorialAcabado);
 	}
+
+	[Theory]
+	[InlineData(false, true, "0", "SeleccionCoches|True|1")]
+	[InlineData(false, false, "0", "NoHayPatrocinios")]
+	[InlineData(false, false, "00", "Tienda")]
+	[InlineData(false, false, "01", "SeleccionCoches|False|0")]
+	[InlineData(false, false, "1", "SeleccionCoches|False|0")]
+	[InlineData(true, false, "1", "Tienda")]
+	[InlineData(true, false, "2", "Libre")]
+	public void Sponsored_stage_without_sponsorships_alerts_then_video_shop_or_play_unsponsored(bool obligatorio, bool video, string pulsados, string resultado)
+	{
+		Application.loadedLevelName = "MainMenu_Torneos";
+		Compras(null);
+		LoadParameters l = TestHost.Torneos();
+		Host.Frame();
+		GameManager.patrocinios = 0;
+		GameManager.nivelDesbloqueoTorneo = GameManager.estrellas = 2;
+		LoadParameters.numStage = 2;
+		l.datosTorneo[2].patrocinioObligatorio = obligatorio ? 1 : 0;
+		AdsManager.VAdslist.Add("chartboost");
+		if (video)
+		{
+			AdNetworks.OfferVideo("chartboost");
+		}
+		l.SetPlay();
+		Host.Frames(20);
+		Assert.Equal(obligatorio ? "IrTiendaPatrocinios" : "VerVideoPatrocinador", Alertas.evento);
+		Assert.False(l.canvas.enabled);
+
+		foreach (char c in pulsados)
+		{
+			Pulsa(c - '0');
+		}
+		Host.Frames(2);
+		string hecho = Visible("Alertas/Panel") ? Alertas.evento : Visible("TiendaPatrocinios") ? "Tienda"
+			: l.canvas.enabled && l.navigator.GetComponent<CameraMainMenu>().enabled ? "Libre" : null;
+		if (hecho == null)
+		{
+			FadeScenes.FadeScenesscript.GetComponent<CanvasGroup>().alpha = 1f;
+			Host.Frame();
+			hecho = Application.loadedLevelName + "|" + GameManager.juegoConPatrocinio + "|" + GameManager.patrocinios;
+		}
+		Assert.Equal(resultado, hecho);
+	}
 }

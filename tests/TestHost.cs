@@ -174,6 +174,34 @@ public static class TestHost
 	}
 
 	/// <summary>
+	/// The startup scene's objects with the scene's values (those of the example's Inicio): player
+	/// prefs, quality, language, store, sign-in, audio (menu music and click), ads and StartGame with
+	/// its skip-tutorial switch. Host.Frame() runs the Starts; the start then waits for the server.
+	/// </summary>
+	public static void BuildStartScene(bool saltarTutorial = false)
+	{
+		Make<GetSetPlayerPrefs>("GetSetPlayerPrefs", g => { g.monedasIniciales = 500; g.patrociciniosIniciales = 3; });
+		Make<Configuracion>("Configuracion", c => c.materialsToChange = new Material[0]);
+		Make<IdiomaManager>("IdiomaManager");
+		Make<InAppManager>("InAppManager", i =>
+		{
+			i.cantidadMiniPackMonedas = 1000;
+			i.cantidadFavouritePackMonedas = 2500;
+			i.cantidadLargePackMonedas = 6000;
+			i.cantidadDeluxePackMonedas = 15000;
+			i.cantidadPremiumPackMonedas = 40000;
+			i.cantidadFreePackMonedas = 100;
+			i.cantidadMiniPackPatrocinios = 5;
+			i.cantidadFavouritePackPatrocinios = 15;
+			i.cantidadFreePackPatrocinios = 1;
+		});
+		Make<GameCenter>("GameCenter");
+		Make<AudioManager>("AudioManager", a => a.clips = new[] { new AudioClip { name = "Menu" }, new AudioClip { name = "Click" } });
+		Make<AdsManager>("AdsManager");
+		Make<StartGame>("StartGame", s => s.saltarTutorial = saltarTutorial);
+	}
+
+	/// <summary>
 	/// The race scene ("GameManager") as its scene file holds it, plus what the startup scene leaves
 	/// running (AudioManager, GameCenter, AdsManager, the language, Configuracion) when missing. The
 	/// player's car is "&lt;coche&gt;(Clone)" (IRDS current car, position 1), each rival "IA&lt;n&gt;(Clone)"
@@ -224,7 +252,7 @@ public static class TestHost
 			b.PwSounds = sonidos;
 		});
 
-		// The power-ups' prefabs.
+		// The power-ups' prefabs, kept as assets are: under an inactive object, so only their copies run.
 		GameObject aceite = Make<aceite>("Prefabs/Aceite").gameObject;
 		GameObject hielo = Make<ice>("Prefabs/Hielo", i => { i.cubito = i.gameObject; i.gameObject.AddComponent<Rigidbody>(); i.cubohielo = Obj("Prefabs/BloqueHielo"); }).gameObject;
 		GameObject rueda = Make<tire>("Prefabs/Neumatico", t => { t.neumatico = t.gameObject; t.gameObject.AddComponent<Rigidbody>(); }).gameObject;
@@ -232,6 +260,7 @@ public static class TestHost
 		boomerang.AddComponent<RotaBoomerang>();
 		GameObject api = Make<Animation>("Prefabs/Apisonadora").gameObject, apiTrans = Make<Animation>("Prefabs/ApisonadoraTrans").gameObject;
 		Make<Collider>("Prefabs/Apisonadora/Rodillo").gameObject.AddComponent<PwuApisonadora>();
+		Obj("Prefabs").SetActive(false);
 
 		// The cars.
 		var drivers = new List<IRDSCarControllerAI>();
@@ -368,6 +397,110 @@ public static class TestHost
 			r.voyAlRevesPanel = Obj(ui + "VoyAlReves");
 			r.voyAlReves = r.voyAlRevesPanel.AddComponent<AudioSource>();
 			r.Ruedas_tipo = new Texture[] { new Texture2D(1, 1) { name = "seco" }, new Texture2D(1, 1) { name = "lluvia" } };
+		});
+	}
+
+	/// <summary>
+	/// The car selection scene ("SeleccionCoches"): the main camera with DragCamera (cars from x 0 to
+	/// <paramref name="hasta"/>), the racing system's level settings (kept into the race, as the racing
+	/// system keeps them), the fade, the cars' canvas, and each car with its touch collider "Boton".
+	/// </summary>
+	public static DragCamera BuildCarSelectionScene(float hasta, params string[] coches)
+	{
+		Application.loadedLevelName = "SeleccionCoches";
+		if (AudioManager.AudioM == null) Make<AudioManager>("AudioManager");
+		if (IdiomaManager.Idioma.Count == 0) Make<IdiomaManager>("IdiomaManager");
+		UnityEngine.Object.DontDestroyOnLoad(Make<IRDSLevelLoadVariables>("LevelLoad").gameObject);
+		Make<FadeScenes>("FadeScenes", fs => { fs.gameObject.AddComponent<Canvas>(); fs.gameObject.AddComponent<Animator>(); fs.gameObject.AddComponent<CanvasGroup>().alpha = 0f; });
+		Make<Canvas>("CanvasCoches");
+		foreach (string c in coches) Make<Collider>(c + "/Boton").gameObject.AddComponent<Boton>();
+		return Make<DragCamera>("Main Camera", d => { d.tag = "MainCamera"; d.gameObject.AddComponent<Camera>(); d.limiteDerecha = hasta; });
+	}
+
+	/// <summary>The six tournaments' level files, in the order the championships use them.</summary>
+	public static readonly string[] TorneosNombres = { "TorneoIvanovich", "GiraAsiatica", "GiraEuropea", "GiraAmericana", "PrimerosPilotos", "TorneoMiniDrivers" };
+
+	/// <summary>The shown alert's title and text.</summary>
+	public static string Alerta => Obj("Alertas/Panel/Titulo").GetComponent<UnityEngine.UI.Text>().text + "|" + Obj("Alertas/Panel/Texto").GetComponent<UnityEngine.UI.Text>().text;
+
+	/// <summary>
+	/// What the menu scenes share: the audio kept from the start (when missing), the words, the top
+	/// bar "MenuSuperior", the fade "Fade" and the alert window.
+	/// </summary>
+	public static void MenuComun()
+	{
+		if (AudioManager.AudioM == null) Make<AudioManager>("AudioManager");
+		if (IdiomaManager.Idioma.Count == 0) Make<IdiomaManager>("IdiomaManager");
+		var t = new[] { Text("MenuSuperior/Monedas"), Text("MenuSuperior/Patrocinios"), Text("MenuSuperior/Estrellas") };
+		Make<ActualizaMenuSuperior>("MenuSuperior", m => { m.textMonedas = t[0]; m.textPatrocinios = t[1]; m.textEstrellas = t[2]; });
+		// The fade enters the scene faded out (alpha 0), as its animation leaves it.
+		Make<FadeScenes>("Fade", f => { f.gameObject.AddComponent<Canvas>(); f.gameObject.AddComponent<CanvasGroup>().alpha = 0f; f.gameObject.AddComponent<Animator>(); });
+		Alert();
+	}
+
+	/// <summary>
+	/// The championship scene ("MainMenu_Campeonatos"): the navigator camera (its Start runs before the
+	/// loader's), the cup stage prefab (Canvas/TextNombreTorneo, Canvas/TextEstrellas, cup) and the
+	/// loader with the six level files. The main menu's MenuEntrada is kept as that scene left it.
+	/// </summary>
+	public static LoadCampeonatos Campeonatos()
+	{
+		MenuComun();
+		if (ReferenceEquals(MenuEntrada.MenuEntradaScript, null))
+		{
+			GameObject e = new GameObject("MenuEntrada");
+			e.SetActive(false);
+			MenuEntrada.MenuEntradaScript = e.AddComponent<MenuEntrada>();
+		}
+		Make<CameraMainMenu>("Navigator", c => { c.levelIsCampeonatos = true; c.stagesToShow = 1; });
+		Text("Copa/Canvas/TextNombreTorneo");
+		Text("Copa/Canvas/TextEstrellas");
+		GameObject copa = Make<Animator>("Copa/cup").transform.parent.gameObject;
+		return Make<LoadCampeonatos>("LoadCampeonatos", l => l.torneo = TorneosNombres.Select(n => new LoadCampeonatos.Torneo { JSON_Torneos = Resources.Load(n) as TextAsset, cup = copa }).ToArray());
+	}
+
+	/// <summary>
+	/// The tournament scene ("MainMenu_Torneos"): canvas with CanvasGroup, laps and record labels,
+	/// navigator camera, the four stage prefabs (day/night, dry/wet) with their labels, play button,
+	/// stars and four grid slots, the player's car and cars 1-3, ten circuit previews and the loader.
+	/// The championship loader is kept as the championship scene left it (made when missing).
+	/// </summary>
+	public static LoadParameters Torneos()
+	{
+		MenuComun();
+		if (ReferenceEquals(LoadCampeonatos.LoadCampeonatosScript, null))
+		{
+			GameObject c = new GameObject("LoadCampeonatos");
+			c.SetActive(false);
+			LoadCampeonatos.LoadCampeonatosScript = c.AddComponent<LoadCampeonatos>();
+			LoadCampeonatos.LoadCampeonatosScript.torneo = TorneosNombres.Select(n => new LoadCampeonatos.Torneo { JSON_Torneos = Resources.Load(n) as TextAsset }).ToArray();
+		}
+		Canvas canvas = Make<Canvas>("Canvas");
+		Make<Animator>("Canvas/CanvasGroup");
+		var labels = new[] { Text("Canvas/Vueltas"), Text("Canvas/Record") };
+		Make<CameraMainMenu>("Navigator", c => { c.levelIsTorneos = true; c.stagesToShow = 1; });
+		var prefabs = new GameObject[4];
+		for (int p = 0; p < 4; p++)
+		{
+			string r = "Escenario" + p + "/Parrilla/";
+			foreach (string t in new[] { "Canvas/TextNameLevel", "Canvas/TextPremio1", "Canvas/TextPremio2", "Canvas/TextPremio3", "Terrain/Frontal/Button/Canvas/Button/Text" }) Text(r + t);
+			Make<Animator>(r + "Terrain/Frontal/Button");
+			for (int i = 1; i <= 4; i++) Obj(r + "Terrain/PosCar_" + i);
+			for (int i = 1; i <= 3; i++) Make<MeshRenderer>(r + "Terrain/Frontal/Star_" + i);
+			prefabs[p] = Obj("Escenario" + p);
+		}
+		return Make<LoadParameters>("LoadParameters", l =>
+		{
+			l.stagePrefabDayDry = prefabs[0];
+			l.stagePrefabDayWet = prefabs[1];
+			l.stagePrefabNightDry = prefabs[2];
+			l.stagePrefabNightWet = prefabs[3];
+			l.myCar = Obj("MiCoche");
+			l.cars = new[] { Obj("Coche1"), Obj("Coche2"), Obj("Coche3") };
+			l.circuits = Enumerable.Range(1, 10).Select(i => Obj("Circuitos/Circuito_" + i)).ToArray();
+			l.numLaps = labels[0];
+			l.numRecord = labels[1];
+			l.canvas = canvas;
 		});
 	}
 }
