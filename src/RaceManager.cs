@@ -919,7 +919,7 @@ public class RaceManager : MonoBehaviour {
 			// GameManager.estrellas over the next seconds, so the saved total cannot wait for it.
 			// The coin value saved is the pre-race balance plus the prize, which is also
 			// independent of the animation.
-			GetSetPlayerPrefs.SetDatosPrincipales(GameManager.estrellas + (NumStarsToSave(numStars) >0? NumStarsToSave(numStars):0), GameManager.patrocinios, gameManagerMonedasAux);
+			GetSetPlayerPrefs.SetDatosPrincipales(GameManager.estrellas + (numStarsToSave >0? numStarsToSave:0), GameManager.patrocinios, gameManagerMonedasAux);
 			
 			GetSetPlayerPrefs.SetGenericPlayerPref("PosNavegadorTorneos", GameManager.nivel+1);
 			

@@ -369,6 +369,7 @@ public class RaceTests
 		Assert.Equal(guardadas, LoadParameters.numStars[0]);
 		Assert.StartsWith(guardadas + ",", PlayerPrefs.GetString("Campeonato_1"));
 		Assert.Equal(estrellas + ganadas, GameManager.estrellas);
+		Assert.Equal(estrellas + ganadas, PlayerPrefs.GetInt("Estrellas"));
 	}
 
 	[Theory]
