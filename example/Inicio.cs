@@ -33,7 +33,7 @@ public static class Inicio
 			i.cantidadFreePackPatrocinios = 1;
 		});
 		Crear<GameCenter>("GameCenter", null);
-		Crear<AudioManager>("AudioManager", null);
+		Crear<AudioManager>("AudioManager", a => a.clips = new[] { new AudioClip { name = "Menu" }, new AudioClip { name = "Click" } });
 		Crear<AdsManager>("AdsManager", null);
 		Crear<StartGame>("StartGame", null);
 	}

@@ -51,16 +51,19 @@ public class ScreensTests
 		}
 	}
 
-	[Fact]
-	public void Job9_credits_title_and_closing_back_to_the_configuration()
+	[Theory]
+	[InlineData(SystemLanguage.English, "Credits")]
+	[InlineData(SystemLanguage.Spanish, "Créditos")]
+	public void Job9_credits_title_and_closing_back_to_the_configuration(SystemLanguage idioma, string titulo)
 	{
+		Application.systemLanguage = idioma;
 		TestHost.MenuComun();
 		Canvas configuracion = TestHost.Make<Canvas>("Opciones");
 		TestHost.Text("Opciones/Creditos/BackgroundBlack/TextTitulo");
 		Creditos creditos = TestHost.Make<Creditos>("Opciones/Creditos", c => c.configuracion = configuracion);
 		configuracion.enabled = false;
 		Host.Frame();
-		Assert.Equal("Credits", Texto("Creditos/BackgroundBlack/TextTitulo"));
+		Assert.Equal(titulo, Texto("Creditos/BackgroundBlack/TextTitulo"));
 
 		creditos.CerrarVentana();
 		Assert.False(creditos.gameObject.activeSelf);

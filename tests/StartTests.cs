@@ -27,7 +27,7 @@ public class StartTests
 	// The startup scene run until the game asks for its next scene.
 	static string Arrancar()
 	{
-		TestHost.BuildStartScene();
+		Inicio.CrearEscena();
 		for (int f = 0; f < 60 && Application.loadedLevelName == ""; f++)
 		{
 			Host.Frame();

@@ -174,34 +174,6 @@ public static class TestHost
 	}
 
 	/// <summary>
-	/// The startup scene's objects with the scene's values (those of the example's Inicio): player
-	/// prefs, quality, language, store, sign-in, audio (menu music and click), ads and StartGame with
-	/// its skip-tutorial switch. Host.Frame() runs the Starts; the start then waits for the server.
-	/// </summary>
-	public static void BuildStartScene(bool saltarTutorial = false)
-	{
-		Make<GetSetPlayerPrefs>("GetSetPlayerPrefs", g => { g.monedasIniciales = 500; g.patrociciniosIniciales = 3; });
-		Make<Configuracion>("Configuracion", c => c.materialsToChange = new Material[0]);
-		Make<IdiomaManager>("IdiomaManager");
-		Make<InAppManager>("InAppManager", i =>
-		{
-			i.cantidadMiniPackMonedas = 1000;
-			i.cantidadFavouritePackMonedas = 2500;
-			i.cantidadLargePackMonedas = 6000;
-			i.cantidadDeluxePackMonedas = 15000;
-			i.cantidadPremiumPackMonedas = 40000;
-			i.cantidadFreePackMonedas = 100;
-			i.cantidadMiniPackPatrocinios = 5;
-			i.cantidadFavouritePackPatrocinios = 15;
-			i.cantidadFreePackPatrocinios = 1;
-		});
-		Make<GameCenter>("GameCenter");
-		Make<AudioManager>("AudioManager", a => a.clips = new[] { new AudioClip { name = "Menu" }, new AudioClip { name = "Click" } });
-		Make<AdsManager>("AdsManager");
-		Make<StartGame>("StartGame", s => s.saltarTutorial = saltarTutorial);
-	}
-
-	/// <summary>
 	/// The race scene ("GameManager") as its scene file holds it, plus what the startup scene leaves
 	/// running (AudioManager, GameCenter, AdsManager, the language, Configuracion) when missing. The
 	/// player's car is "&lt;coche&gt;(Clone)" (IRDS current car, position 1), each rival "IA&lt;n&gt;(Clone)"
