@@ -1130,8 +1130,8 @@ public class RaceManager : MonoBehaviour {
 		AudioManager.AudioM.DisableListener();
 		AudioManager.AudioM.ResumeMusic();
 		GameManager.Resetear();
-		if(!GameManager.tutorialAcabado) tutoScript.iniciaTuto3 = true;
-		else FadeScenes.FadeScenesscript.fadein("TORNEO");
+		if(!GameManager.tutorialAcabado) { tutoScript.iniciaTuto3 = true; return; }
+		FadeScenes.FadeScenesscript.fadein("TORNEO");
 	}
 
 	public void musicOnOFF (){

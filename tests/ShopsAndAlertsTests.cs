@@ -44,19 +44,6 @@ public class ShopsAndAlertsTests
 		GameManager.patrocinios = 3;
 	}
 
-	/// <summary>A copy of the server stand-in with one answer changed.</summary>
-	static string Servidor(string archivo, Func<string, string> cambio)
-	{
-		string dir = Directory.CreateTempSubdirectory().FullName;
-		foreach (string f in Directory.GetFiles(TestHost.Server))
-		{
-			File.Copy(f, Path.Combine(dir, Path.GetFileName(f)));
-		}
-		string p = Path.Combine(dir, archivo);
-		File.WriteAllText(p, cambio(File.ReadAllText(p)));
-		return dir;
-	}
-
 	static AlertEventos Alertas => AlertEventos.AlertEventosScript;
 
 	static string Alerta(string parte) => TestHost.Obj("Alertas/Panel/" + parte).GetComponent<Text>().text;
@@ -117,7 +104,7 @@ public class ShopsAndAlertsTests
 	[InlineData(false)]
 	public void Job3_new_version_alert_holds_the_start_until_answered(bool descargar)
 	{
-		TestHost.Reset(Servidor("getInfoAndroid2.php", t => t.Replace("\"version\": \"1.0\"", "\"version\": \"1.5\"")));
+		TestHost.Reset(TestHost.Servidor("getInfoAndroid2.php", t => t.Replace("\"version\": \"1.0\"", "\"version\": \"1.5\"")));
 		TestHost.Alert();
 		Inicio.CrearEscena();
 		string escena = Application.loadedLevelName;
@@ -434,7 +421,7 @@ public class ShopsAndAlertsTests
 	[InlineData("k1", "YES", "Aceptado.", 10, 3)]
 	public void Job8_promo_code_reward_by_first_letter_form_back_after_2_seconds(string codigo, string respuesta, string mensaje, int monedas, int patrocinios)
 	{
-		Limpiar(respuesta == null ? null : Servidor("promocode.php", _ => respuesta));
+		Limpiar(respuesta == null ? null : TestHost.Servidor("promocode.php", _ => respuesta));
 		Canvas menu = TestHost.Make<Canvas>("Opciones");
 		menu.enabled = false;
 		Promocode p = TestHost.Make<Promocode>("Promo", x => x.configuracion = menu);

@@ -110,9 +110,7 @@ public class StartTests
 	[Fact]
 	public void Niveles_DescargadosSeGuardanYLosLeeElTorneo_ObsoletosSeBorran()
 	{
-		string dir = Path.Combine(Path.GetTempPath(), "servidor-" + Guid.NewGuid().ToString("N"));
-		Directory.CreateDirectory(dir);
-		File.WriteAllText(Path.Combine(dir, "getInfoAndroid2.php"), File.ReadAllText(Path.Combine(TestHost.Server, "getInfoAndroid2.php")).Replace("\"jsonVersion\": 3", "\"jsonVersion\": 4"));
+		string dir = TestHost.Servidor("getInfoAndroid2.php", t => t.Replace("\"jsonVersion\": 3", "\"jsonVersion\": 4"));
 		string nuevo = "[{\"nivel\":1,\"nombreNivel\":\"Nuevo\",\"torneo\":1,\"circuito\":1,\"vueltas\":7,\"parrilla\":[{\"car\":\"2\"},{\"car\":\"0\"}],\"dificultad\":[{\"car\":1},{\"car\":1}],\"premio1\":900}]";
 		File.WriteAllText(Path.Combine(dir, "TorneoIvanovich.json"), nuevo);
 		TestHost.Reset(dir);

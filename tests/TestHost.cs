@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
@@ -75,6 +76,19 @@ public static class TestHost
 
 	/// <summary>The server stand-in's folder, stubs/server, as copied next to the tests.</summary>
 	public static string Server => System.IO.Path.Combine(AppContext.BaseDirectory, "server");
+
+	/// <summary>A copy of the server stand-in with one answer changed.</summary>
+	public static string Servidor(string archivo, Func<string, string> cambio)
+	{
+		string dir = Directory.CreateTempSubdirectory().FullName;
+		foreach (string f in Directory.GetFiles(TestHost.Server))
+		{
+			File.Copy(f, Path.Combine(dir, Path.GetFileName(f)));
+		}
+		string p = Path.Combine(dir, archivo);
+		File.WriteAllText(p, cambio(File.ReadAllText(p)));
+		return dir;
+	}
 
 	/// <summary>
 	/// Builds the object at a path ("A/B/C", parents made as needed) with a component of type T, lets
