@@ -23,15 +23,12 @@ namespace UnityEngine
 	{
 		static readonly Dictionary<string, object> prefs = new Dictionary<string, object>();
 		public static void SetInt(string key, int value) { prefs[key] = value; }
-		public static void SetFloat(string key, float value) { prefs[key] = value; }
 		public static void SetString(string key, string value) { prefs[key] = value; }
 		public static int GetInt(string key, int defaultValue = 0) { return prefs.TryGetValue(key, out object v) && v is int i ? i : defaultValue; }
-		public static float GetFloat(string key, float defaultValue = 0f) { return prefs.TryGetValue(key, out object v) && v is float f ? f : defaultValue; }
 		public static string GetString(string key, string defaultValue = "") { return prefs.TryGetValue(key, out object v) && v is string s ? s : defaultValue; }
 		public static bool HasKey(string key) { return prefs.ContainsKey(key); }
 		public static void DeleteKey(string key) { prefs.Remove(key); }
 		public static void DeleteAll() { prefs.Clear(); }
-		public static void Save() { }
 	}
 
 	public class TextAsset : Object
@@ -40,7 +37,6 @@ namespace UnityEngine
 		public TextAsset() { }
 		public TextAsset(string text) { content = text ?? ""; }
 		public string text { get { return content; } }
-		public byte[] bytes { get { return System.Text.Encoding.UTF8.GetBytes(content); } }
 		public override string ToString() { return content; }
 	}
 
@@ -82,14 +78,12 @@ namespace UnityEngine
 
 	// Answered at once from Host.ServerFolder: the file named by the URL's last path segment.
 	// With no folder set or no such file it fails as a device with no network does.
-	public class WWW : IDisposable
+	public class WWW
 	{
 		public readonly string url;
 		public string text { get; private set; }
 		public string error { get; private set; }
-		public byte[] bytes { get; private set; }
 		public bool isDone { get { return true; } }
-		public float progress { get { return 1f; } }
 
 		public WWW(string url) : this(url, (WWWForm)null) { }
 		public WWW(string url, WWWForm form)
@@ -100,17 +94,14 @@ namespace UnityEngine
 			string file = Host.ServerFolder == null || name.Length == 0 ? null : Path.Combine(Host.ServerFolder, name);
 			if (file != null && File.Exists(file))
 			{
-				bytes = File.ReadAllBytes(file);
 				text = File.ReadAllText(file);
 			}
 			else
 			{
 				text = "";
-				bytes = new byte[0];
 				error = "Could not resolve host";
 			}
 		}
-		public void Dispose() { }
 	}
 
 	public static class Application
@@ -157,7 +148,6 @@ namespace UnityEngine
 		internal static double timeD, unscaledD;
 		public static float time { get { return (float)timeD; } }
 		public static float unscaledTime { get { return (float)unscaledD; } }
-		public static float realtimeSinceStartup { get { return (float)unscaledD; } }
 		public static float deltaTime { get; private set; }
 		public static float unscaledDeltaTime { get; private set; }
 		public static float timeScale { get; set; } = 1f;
@@ -184,7 +174,6 @@ namespace UnityEngine
 	public struct Touch
 	{
 		public Vector2 position { get; set; }
-		public Vector2 deltaPosition { get; set; }
 		public TouchPhase phase { get; set; }
 	}
 
@@ -265,7 +254,6 @@ namespace UnityEngine
 		}
 
 		static LocalUser user = new LocalUser();
-		public static ISocialPlatform Active { get; set; }
 		public static ILocalUser localUser { get { return user; } }
 		public static readonly List<KeyValuePair<string, long>> ReportedScores = new List<KeyValuePair<string, long>>();
 		public static int leaderboardShown;
@@ -273,7 +261,6 @@ namespace UnityEngine
 		internal static void Reset()
 		{
 			user = new LocalUser();
-			Active = null;
 			ReportedScores.Clear();
 			leaderboardShown = 0;
 		}
@@ -294,7 +281,6 @@ namespace UnityEngine
 		internal static void Reset() { errors.Clear(); }
 		public static void Log(object message) { }
 		public static void LogError(object message) { errors.Add(message?.ToString()); }
-		public static void LogException(Exception e) { errors.Add(e.ToString()); }
 		public static void DrawRay(Vector3 start, Vector3 dir) { }
 		public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
 	}
@@ -302,7 +288,6 @@ namespace UnityEngine
 
 namespace UnityEngine.SocialPlatforms
 {
-	public interface ISocialPlatform { }
 	public interface ILocalUser
 	{
 		bool authenticated { get; }
@@ -312,16 +297,6 @@ namespace UnityEngine.SocialPlatforms
 
 namespace UnityEngine.SceneManagement
 {
-	public struct Scene
-	{
-		public string name;
-		public int buildIndex;
-	}
-
-	public static class SceneManager
-	{
-		public static Scene GetActiveScene() { return new Scene { name = Application.loadedLevelName, buildIndex = Application.loadedLevel }; }
-		public static void LoadScene(string sceneName) { Application.LoadLevel(sceneName); }
-		public static void LoadScene(int sceneBuildIndex) { Application.LoadLevel(sceneBuildIndex); }
-	}
+	// Only the namespace is named (a using in Configuracion).
+	public static class SceneManager { }
 }

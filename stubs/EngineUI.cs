@@ -36,29 +36,23 @@ namespace UnityEngine
 		public float volume = 1f, pitch = 1f;
 		public bool mute, loop;
 		bool playing, paused;
-		// The last clip given to PlayOneShot and its volume scale.
+		// The last clip given to PlayOneShot.
 		public AudioClip lastOneShot;
-		public float lastOneShotVolume;
 
 		public bool isPlaying { get { return playing; } }
 		public void Play() { playing = true; paused = false; }
 		public void Stop() { playing = paused = false; }
 		// A paused source is not playing; Play resumes it.
 		public void Pause() { if (playing) { playing = false; paused = true; } }
-		public void PlayOneShot(AudioClip clip, float volumeScale = 1f) { lastOneShot = clip; lastOneShotVolume = volumeScale; }
+		public void PlayOneShot(AudioClip clip, float volumeScale = 1f) { lastOneShot = clip; }
 	}
 
 	public class Animator : Behaviour
 	{
 		readonly Dictionary<string, bool> parameters = new Dictionary<string, bool>();
 		public float speed = 1f;
-		// The state last asked for with Play.
-		public string playedState;
 		public void SetBool(string name, bool value) { parameters[name] = value; }
 		public bool GetBool(string name) { return parameters.TryGetValue(name, out bool b) && b; }
-		// No state machine runs, so a trigger stays set.
-		public void SetTrigger(string name) { parameters[name] = true; }
-		public void Play(string stateName) { playedState = stateName; }
 	}
 
 	// Legacy animation: remembers the clip asked for ("" for the default clip) until stopped.
@@ -237,7 +231,6 @@ namespace UnityEngine.UI
 	public class Image : Graphic
 	{
 		public Sprite sprite;
-		public float fillAmount = 1f;
 	}
 }
 
