@@ -4,11 +4,11 @@ using System.Collections.Generic;
 
 public static class AdNetworks
 {
-	// Test-only: interstitials shown since Reset.
+	// Test-only: interstitials shown.
 	public static int InterstitialsShown;
 
-	static readonly Dictionary<string, bool> videos = new Dictionary<string, bool>();
-	static readonly HashSet<string> interstitials = new HashSet<string>();
+	static Dictionary<string, bool> videos = new Dictionary<string, bool>();
+	static HashSet<string> interstitials = new HashSet<string>();
 
 	public static bool HasVideo(string provider)
 	{
@@ -52,12 +52,5 @@ public static class AdNetworks
 	public static void OfferInterstitial(string provider)
 	{
 		interstitials.Add(provider);
-	}
-
-	public static void Reset()
-	{
-		videos.Clear();
-		interstitials.Clear();
-		InterstitialsShown = 0;
 	}
 }

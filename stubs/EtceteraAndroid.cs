@@ -1,15 +1,9 @@
 // Stands in for the Etcetera Android plug-in (store rating prompt, e-mail composer): it remembers the last request.
 public static class EtceteraAndroid
 {
-	// The last call's method name and arguments, for the host to read; cleared by Reset.
+	// The last call's method name and arguments, for the host to read.
 	public static string lastRequest;
 	public static object[] lastArgs;
-
-	public static void Reset()
-	{
-		lastRequest = null;
-		lastArgs = null;
-	}
 
 	static void Remember(string request, params object[] args)
 	{

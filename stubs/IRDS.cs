@@ -12,14 +12,6 @@ public class IRDSStatistics : MonoBehaviour
 	// Host-set: every driver in the race (the player's car included).
 	public IRDSCarControllerAI[] drivers = new IRDSCarControllerAI[0];
 
-	public static void Reset()
-	{
-		currentCar = null;
-		canRace = false;
-		totalLaps = 0;
-		GO = false;
-	}
-
 	public static IRDSCarControllerAI GetCurrentCar()
 	{
 		return currentCar;

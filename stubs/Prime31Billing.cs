@@ -67,7 +67,6 @@ namespace Prime31
 		public static event Action<string> consumePurchaseFailedEvent;
 
 		static GoogleIABManager instance;
-		static int generation;
 
 		// Each answer is raised one frame later by a coroutine of the manager object.
 		static void Raise(Action answer)
@@ -78,31 +77,13 @@ namespace Prime31
 				DontDestroyOnLoad(go);
 				instance = go.AddComponent<GoogleIABManager>();
 			}
-			instance.StartCoroutine(Deliver(answer, generation));
+			instance.StartCoroutine(Deliver(answer));
 		}
 
-		static IEnumerator Deliver(Action answer, int raisedIn)
+		static IEnumerator Deliver(Action answer)
 		{
 			yield return null;
-			if (raisedIn == generation)
-			{
-				answer();
-			}
-		}
-
-		internal static void Clear()
-		{
-			billingSupportedEvent = null;
-			billingNotSupportedEvent = null;
-			queryInventorySucceededEvent = null;
-			queryInventoryFailedEvent = null;
-			purchaseCompleteAwaitingVerificationEvent = null;
-			purchaseSucceededEvent = null;
-			purchaseFailedEvent = null;
-			consumePurchaseSucceededEvent = null;
-			consumePurchaseFailedEvent = null;
-			generation++;
-			instance = null;
+			answer();
 		}
 
 		internal static void BillingSupported() { Raise(() => { if (billingSupportedEvent != null) billingSupportedEvent(); }); }
@@ -120,17 +101,7 @@ namespace Prime31
 		// Test-only: the next purchaseProduct succeeds (and the purchase is owned until consumed).
 		public static bool TestLetNextPurchaseSucceed;
 
-		static readonly List<GooglePurchase> owned = new List<GooglePurchase>();
-
-		// Test-only: back to unpaid, nothing listed, nothing owned, no answer pending, no listener
-		// (call it with Host.Reset, before building a scene).
-		public static void Reset()
-		{
-			TestProducts = new List<GoogleSkuInfo>();
-			TestLetNextPurchaseSucceed = false;
-			owned.Clear();
-			GoogleIABManager.Clear();
-		}
+		static List<GooglePurchase> owned = new List<GooglePurchase>();
 
 		public static void setAutoVerifySignatures(bool shouldVerify)
 		{

@@ -17,10 +17,6 @@ public class RaceTests
 	public RaceTests()
 	{
 		TestHost.Reset();
-		IRDSStatistics.Reset();
-		AdNetworks.Reset();
-		CarMain.virtual_up = CarMain.virtual_left = CarMain.virtual_right = 0f;
-		CarMain.enAgua = CarMain.enCesped = false;
 		GameManager.tutorialAcabado = true;
 	}
 

@@ -22,9 +22,6 @@ public class ShopsAndAlertsTests
 	static void Limpiar(string servidor)
 	{
 		TestHost.Reset(servidor);
-		GoogleIAB.Reset();
-		AdNetworks.Reset();
-		EtceteraAndroid.Reset();
 		Application.loadedLevelName = "Entrada";
 		TestHost.Make<IdiomaManager>("IdiomaManager");
 		TestHost.Make<AudioManager>("AudioManager");

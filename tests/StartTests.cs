@@ -16,9 +16,6 @@ public class StartTests
 	public StartTests()
 	{
 		TestHost.Reset(TestHost.Server);
-		GoogleIAB.Reset();
-		AdNetworks.Reset();
-		IRDSStatistics.Reset();
 	}
 
 	static string L(string k) => IdiomaManager.Idioma[k];

@@ -40,30 +40,17 @@ public static class TestHost
 		return campos;
 	}
 
+	// Arrays and collections are copied, so a test's changes never reach the starting values.
 	static object Copy(object valor)
 	{
-		if (valor is IList lista && !(valor is Array))
+		if (valor is Array a)
 		{
-			var nueva = (IList)Activator.CreateInstance(valor.GetType());
-			foreach (object o in lista)
-			{
-				nueva.Add(o);
-			}
-			return nueva;
+			return a.Clone();
 		}
-		if (valor is IDictionary dic)
-		{
-			var nuevo = (IDictionary)Activator.CreateInstance(valor.GetType());
-			foreach (DictionaryEntry e in dic)
-			{
-				nuevo.Add(e.Key, e.Value);
-			}
-			return nuevo;
-		}
-		return valor is Array a ? a.Clone() : valor;
+		return valor?.GetType().Namespace == "System.Collections.Generic" ? Activator.CreateInstance(valor.GetType(), valor) : valor;
 	}
 
-	/// <summary>Clears the engine and puts every static of the game back to its starting value.</summary>
+	/// <summary>Clears the engine and puts every static of the game and the plug-in stand-ins back to its starting value.</summary>
 	public static void Reset(string serverFolder = null)
 	{
 		Host.Reset();

@@ -13,9 +13,6 @@ public class TutorialAndCarSelectionTests
 	public TutorialAndCarSelectionTests()
 	{
 		TestHost.Reset();
-		GoogleIAB.Reset();
-		AdNetworks.Reset();
-		IRDSStatistics.Reset();
 	}
 
 	static float X => Camera.main.transform.position.x;
@@ -163,7 +160,6 @@ public class TutorialAndCarSelectionTests
 
 		// The next start, with what was saved.
 		TestHost.Reset();
-		GoogleIAB.Reset();
 		PlayerPrefs.SetInt("Tutorial", 3);
 		Inicio.CrearEscena();
 		Host.Frames(3);
