@@ -747,8 +747,6 @@ namespace UnityEngine
 			Random.Reset();
 			Debug.Reset();
 			RenderSettings.skybox = null;
-			AudioListener.volume = 1f;
-			AudioListener.pause = false;
 		}
 	}
 }

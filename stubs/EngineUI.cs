@@ -24,11 +24,7 @@ namespace UnityEngine
 
 	public class AudioClip : Object { }
 
-	public class AudioListener : Behaviour
-	{
-		public static float volume = 1f;
-		public static bool pause;
-	}
+	public class AudioListener : Behaviour { }
 
 	public class AudioSource : Behaviour
 	{
