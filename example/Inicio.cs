@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using UnityEngine;
+using UnityEngine.UI;
 
 /// <summary>
 /// The start: plays the engine's part for the startup scene. It builds the scene's objects with the
@@ -12,13 +13,14 @@ public static class Inicio
 	/// <summary>The startup scene's objects, as the scene file holds them.</summary>
 	public static void CrearEscena()
 	{
+		// Configuracion first: GetSetPlayerPrefs.Start sets the saved quality mode over the device's level.
+		Crear<Configuracion>("Configuracion", c => c.materialsToChange = new Material[0]);
 		Crear<GetSetPlayerPrefs>("GetSetPlayerPrefs", g =>
 		{
 			g.estrellasIniciales = 0;
 			g.monedasIniciales = 500;
 			g.patrociciniosIniciales = 3;
 		});
-		Crear<Configuracion>("Configuracion", c => c.materialsToChange = new Material[0]);
 		Crear<IdiomaManager>("IdiomaManager", null);
 		Crear<InAppManager>("InAppManager", i =>
 		{
@@ -33,9 +35,41 @@ public static class Inicio
 			i.cantidadFreePackPatrocinios = 1;
 		});
 		Crear<GameCenter>("GameCenter", null);
-		Crear<AudioManager>("AudioManager", a => a.clips = new[] { new AudioClip { name = "Menu" }, new AudioClip { name = "Click" } });
+		CrearAudio();
 		Crear<AdsManager>("AdsManager", null);
+		CrearAlerta();
 		Crear<StartGame>("StartGame", null);
+	}
+
+	/// <summary>The AudioManager kept across scenes, with a clip for each name the game plays.</summary>
+	public static void CrearAudio()
+	{
+		string[] sonidos = { "Menu", "Click", "Back", "Star", "InGame", "Semaforo", "SemaforoStart", "Final_Primero", "Final_Segundo", "Final_Tercero", "Final_Peor" };
+		Crear<AudioManager>("AudioManager", a => a.clips = Array.ConvertAll(sonidos, n => new AudioClip { name = n }));
+	}
+
+	/// <summary>
+	/// The scene's alert window, as AlertEventos documents it: "Alertas" holds the script and its
+	/// closed "Panel" with Titulo, Texto, BotonSi/Text, BotonNo/Text and BotonCerrar.
+	/// </summary>
+	public static AlertEventos CrearAlerta()
+	{
+		GameObject alertas = new GameObject("Alertas");
+		GameObject panel = Hijo(alertas, "Panel");
+		Hijo(panel, "Titulo").AddComponent<Text>();
+		Hijo(panel, "Texto").AddComponent<Text>();
+		Hijo(Hijo(panel, "BotonSi"), "Text").AddComponent<Text>();
+		Hijo(Hijo(panel, "BotonNo"), "Text").AddComponent<Text>();
+		Hijo(panel, "BotonCerrar");
+		panel.SetActive(false);
+		return alertas.AddComponent<AlertEventos>();
+	}
+
+	static GameObject Hijo(GameObject padre, string nombre)
+	{
+		GameObject go = new GameObject(nombre);
+		go.transform.parent = padre.transform;
+		return go;
 	}
 
 	static void Crear<T>(string nombre, Action<T> valores) where T : Component
@@ -56,7 +90,16 @@ public static class Inicio
 		{
 			Host.Frame(1f / 30f);
 		}
-		Console.WriteLine("Next scene: " + Application.loadedLevelName + " (" + GameManager.Tipo_carrera_actual + ")");
+		if (Application.loadedLevelName == escena)
+		{
+			Transform panel = AlertEventos.AlertEventosScript.transform.Find("Panel");
+			Func<string, string> texto = p => panel.Find(p).GetComponent<Text>().text;
+			Console.WriteLine("Start held on the alert: " + texto("Titulo") + ": " + texto("Texto") + " [" + texto("BotonSi/Text") + " / " + texto("BotonNo/Text") + "]");
+		}
+		else
+		{
+			Console.WriteLine("Next scene: " + Application.loadedLevelName + " (" + GameManager.Tipo_carrera_actual + ")");
+		}
 		Console.WriteLine("Coins: " + GameManager.monedas + ", sponsorships: " + GameManager.patrocinios + ", stars: " + GameManager.estrellas);
 		Console.WriteLine("Coin packs: " + InAppManager._cantidadMiniPackMonedas + ", " + InAppManager._cantidadFavouritePackMonedas + ", "
 			+ InAppManager._cantidadLargePackMonedas + ", " + InAppManager._cantidadDeluxePackMonedas + ", " + InAppManager._cantidadPremiumPackMonedas
@@ -65,6 +108,9 @@ public static class Inicio
 		Console.WriteLine("Interstitials: " + string.Join(",", AdsManager.Adslist) + "; videos: " + string.Join(",", AdsManager.VAdslist)
 			+ "; ads " + AdsManager.porcentajeAnuncios + "%");
 		Console.WriteLine("Chapter: " + MenuEntrada.captitulo + "; tournament " + MenuEntrada.dataInicioTorneo + " to " + MenuEntrada.dataFinTorneo);
+		string[] niveles = { "TorneoIvanovich", "GiraAsiatica", "GiraEuropea", "GiraAmericana", "PrimerosPilotos", "TorneoMiniDrivers" };
+		Console.WriteLine("Level data: " + (PlayerPrefs.HasKey("Version_niveles") ? "version " + PlayerPrefs.GetInt("Version_niveles") + ", downloaded "
+			+ string.Join(",", Array.FindAll(niveles, n => PlayerPrefs.HasKey("VERSION_Niveles_JSON_" + n))) : "bundled"));
 		Console.WriteLine("Quality: " + QualitySettings.GetQualityLevel() + " (auto " + CalidadSegunFPS.activarCalidadAutomatica + "); language: "
 			+ Application.systemLanguage + " (" + IdiomaManager.Idioma.Count + " texts)");
 	}

@@ -46,16 +46,17 @@ public class GameManager : MonoBehaviour
 	public static int numCircuitosPorNivel;
 	public static int posCamaraActualTorneo;
 
-	// Parametros de la carrera, copiados por LoadParameters.SetParameters
+	// Parametros de la carrera, copiados por LoadParameters.SetParameters; los tutoriales, que no
+	// pasan por el torneo, corren con los de partida (el coche del jugador solo, 3 vueltas)
 	public static int campeonato;
 	public static int nivel;
 	public static int noche;
 	public static int lluvia;
 	public static int circuito;
-	public static int vueltas;
+	public static int vueltas = 3;
 	public static List<Parrilla> cochesPermitidos;
 	public static List<Dificultad> datosDificultad;
-	public static List<Parrilla> datosParrilla;
+	public static List<Parrilla> datosParrilla = new List<Parrilla> { new Parrilla("0") };
 	public static int premio1;
 	public static int premio2;
 	public static int premio3;

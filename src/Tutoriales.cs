@@ -25,6 +25,7 @@ public class Tutoriales : MonoBehaviour
 			PlayerPrefs.SetInt("Tutorial", 3);
 			GameManager.tutorialAcabado = true;
 			Time.timeScale = 1f;
+			GameManager.Resetear();
 			Application.LoadLevel("Entrada");
 		}
 		else if (tuto1Final)
@@ -50,6 +51,7 @@ public class Tutoriales : MonoBehaviour
 			PlayerPrefs.SetInt("Tutorial", tutorial);
 			GameManager.Tipo_carrera_actual = siguiente;
 			Time.timeScale = 1f;
+			GameManager.Resetear();
 			Application.LoadLevel("GameManager");
 		}
 	}

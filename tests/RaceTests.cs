@@ -81,6 +81,8 @@ public class RaceTests
 	[Fact]
 	public void Carrera_IntroToqueSemaforoMarcadorDireccionContrariaYAgua()
 	{
+		// The tournament screen's grid: the player and one rival.
+		GameManager.datosParrilla = new List<Parrilla> { new Parrilla("0"), new Parrilla("1") };
 		rm = TestHost.BuildRaceScene();
 		GameObject.Find("Camera_Wow").transform.position = new Vector3(0f, 10f, -10f);
 		Host.Frame();

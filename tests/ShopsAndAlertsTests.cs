@@ -24,9 +24,9 @@ public class ShopsAndAlertsTests
 		TestHost.Reset(servidor);
 		Application.loadedLevelName = "Entrada";
 		TestHost.Make<IdiomaManager>("IdiomaManager");
-		TestHost.Make<AudioManager>("AudioManager");
+		Inicio.CrearAudio();
 		TestHost.Make<AdsManager>("AdsManager");
-		TestHost.Alert();
+		Inicio.CrearAlerta();
 		// The pack amounts StartGame sets from the server.
 		InAppManager._cantidadMiniPackMonedas = 1000;
 		InAppManager._cantidadFavouritePackMonedas = 6000;
@@ -102,7 +102,6 @@ public class ShopsAndAlertsTests
 	public void Job3_new_version_alert_holds_the_start_until_answered(bool descargar)
 	{
 		TestHost.Reset(TestHost.Servidor("getInfoAndroid2.php", t => t.Replace("\"version\": \"1.0\"", "\"version\": \"1.5\"")));
-		TestHost.Alert();
 		Inicio.CrearEscena();
 		string escena = Application.loadedLevelName;
 		Host.Frames(30);
@@ -466,7 +465,8 @@ public class ShopsAndAlertsTests
 		bool tutorial = evento == "ExitTutorial";
 		GameManager.tutorialAcabado = !tutorial;
 		GameManager.Tipo_carrera_actual = tutorial ? GameManager.Tipos_Carrera.Tuto1 : GameManager.Tipos_Carrera.Reto;
-		Application.loadedLevelName = "GameManager";
+		Application.LoadLevel("GameManager");
+		Host.Frame();
 		RaceManager r = TestHost.BuildRaceScene();
 		Host.Frame();
 		r.exit();

@@ -283,8 +283,20 @@ public class StartTests
 		PlayerPrefs.SetInt("Tutorial", 3);
 		Arrancar();
 		Assert.Equal(calidad, PlayerPrefs.GetInt("Calidad_Grafica"));
-		Assert.Equal(calidad, Configuracion.qualityAux);
 		Assert.Equal(calidad, QualitySettings.GetQualityLevel());
+		// The options show the Auto mode a first start saves.
+		Assert.Equal(4, Configuracion.qualityAux);
+	}
+
+	[Fact]
+	public void Inicio_CalidadManualGuardadaSeConserva()
+	{
+		PlayerPrefs.SetInt("Tutorial", 3);
+		PlayerPrefs.SetInt("CalidadAuto", 0);
+		PlayerPrefs.SetInt("Calidad_Grafica", 0);
+		Arrancar();
+		Assert.Equal(0, Configuracion.qualityAux);
+		Assert.Equal(0, QualitySettings.GetQualityLevel());
 	}
 
 	[Theory]
@@ -330,7 +342,8 @@ public class StartTests
 	[Fact]
 	public void Audio_UnoEnTodoElJuego_MusicaYEfectosSegunAjustes()
 	{
-		AudioManager a = TestHost.Make<AudioManager>("AudioManager", x => x.clips = "Menu InGame Click".Split(' ').Select(n => new AudioClip { name = n }).ToArray());
+		Inicio.CrearAudio();
+		AudioManager a = AudioManager.AudioM;
 		AudioSource efectos = a.GetComponents<AudioSource>()[0];
 		AudioManager otro = TestHost.Make<AudioManager>("OtroAudio");
 		Host.Frame();

@@ -117,21 +117,6 @@ public static class TestHost
 	}
 
 	/// <summary>
-	/// The scene's alert window, as AlertEventos documents it: "Alertas" holds the script and its
-	/// closed "Panel" with Titulo, Texto, BotonSi/Text, BotonNo/Text and BotonCerrar.
-	/// </summary>
-	public static AlertEventos Alert()
-	{
-		foreach (string p in new[] { "Titulo", "Texto", "BotonSi/Text", "BotonNo/Text" })
-		{
-			Text("Alertas/Panel/" + p);
-		}
-		Obj("Alertas/Panel/BotonCerrar");
-		Obj("Alertas/Panel").SetActive(false);
-		return Make<AlertEventos>("Alertas");
-	}
-
-	/// <summary>
 	/// Puts a scene object into every empty public GameObject or component field of c: an object
 	/// named as the field under <paramref name="under"/>, with a component of the field's type.
 	/// </summary>
@@ -179,25 +164,17 @@ public static class TestHost
 	/// running (AudioManager, GameCenter, AdsManager, the language, Configuracion) when missing. The
 	/// player's car is "&lt;coche&gt;(Clone)" (IRDS current car, position 1), each rival "IA&lt;n&gt;(Clone)"
 	/// (positions 2..), all with carComponent and the car's parts. Camera_Wow only with
-	/// <paramref name="intro"/>. The static race parameters the menus set (grid, laps) get defaults
-	/// when unset. Call Host.Frame() to run the Starts.
+	/// <paramref name="intro"/>. The racing system runs the race's laps (GameManager.vueltas). Call
+	/// Host.Frame() to run the Starts.
 	/// </summary>
 	public static RaceManager BuildRaceScene(string coche = "Coche", int rivales = 1, bool intro = true)
 	{
 		if (Application.loadedLevelName == "") Application.loadedLevelName = "GameManager";
-		if (AudioManager.AudioM == null)
-		{
-			Make<AudioManager>("AudioManager", a => a.clips = "Click Back Star Semaforo SemaforoStart InGame Final_Primero Final_Segundo Final_Tercero Final_Peor".Split(' ').Select(n => new AudioClip { name = n }).ToArray());
-		}
+		if (AudioManager.AudioM == null) Inicio.CrearAudio();
 		if (GameCenter.GameCenterScript == null) Make<GameCenter>("GameCenter");
 		if (AdsManager.AdsManagerScript == null) Make<AdsManager>("AdsManager");
 		if (IdiomaManager.Idioma.Count == 0) Make<IdiomaManager>("IdiomaManager");
 		if (Configuracion.ConfiguracionScript == null) Make<Configuracion>("Configuracion", c => c.materialsToChange = new Material[0]);
-		if (GameManager.datosParrilla == null)
-		{
-			GameManager.datosParrilla = Enumerable.Range(0, rivales + 1).Select(i => new Parrilla(i.ToString())).ToList();
-		}
-		if (GameManager.vueltas == 0) GameManager.vueltas = IRDSStatistics.totalLaps = 3;
 		AudioClip[] sonidos = Enumerable.Range(0, 7).Select(i => new AudioClip { name = "pw" + i }).ToArray();
 		Func<string, Material> mat = n => new Material((Shader)null) { name = n };
 
@@ -297,6 +274,7 @@ public static class TestHost
 		Make<IRDSLevelLoadVariables>("LevelLoad", l => l.selectedCar = coche);
 		Make<IRDSStatistics>("LevelLoad", s => s.drivers = drivers.ToArray());
 		IRDSStatistics.currentCar = drivers[0];
+		IRDSStatistics.totalLaps = GameManager.vueltas;
 		Make<carManager>("CarManager");
 
 		// Start lights, intro camera, flag, automatic quality, scene fade.
@@ -339,7 +317,7 @@ public static class TestHost
 			menu.SetActive(false);
 			MenuEntrada.MenuEntradaScript = menu.AddComponent<MenuEntrada>();
 		}
-		Alert();
+		Inicio.CrearAlerta();
 
 		return Make<RaceManager>("Logica_Juego/RaceManager", r =>
 		{
@@ -381,7 +359,7 @@ public static class TestHost
 	public static DragCamera BuildCarSelectionScene(float hasta, params string[] coches)
 	{
 		Application.loadedLevelName = "SeleccionCoches";
-		if (AudioManager.AudioM == null) Make<AudioManager>("AudioManager");
+		if (AudioManager.AudioM == null) Inicio.CrearAudio();
 		if (IdiomaManager.Idioma.Count == 0) Make<IdiomaManager>("IdiomaManager");
 		UnityEngine.Object.DontDestroyOnLoad(Make<IRDSLevelLoadVariables>("LevelLoad").gameObject);
 		Make<FadeScenes>("FadeScenes", fs => { fs.gameObject.AddComponent<Canvas>(); fs.gameObject.AddComponent<Animator>(); fs.gameObject.AddComponent<CanvasGroup>().alpha = 0f; });
@@ -402,13 +380,13 @@ public static class TestHost
 	/// </summary>
 	public static void MenuComun()
 	{
-		if (AudioManager.AudioM == null) Make<AudioManager>("AudioManager");
+		if (AudioManager.AudioM == null) Inicio.CrearAudio();
 		if (IdiomaManager.Idioma.Count == 0) Make<IdiomaManager>("IdiomaManager");
 		var t = new[] { Text("MenuSuperior/Monedas"), Text("MenuSuperior/Patrocinios"), Text("MenuSuperior/Estrellas") };
 		Make<ActualizaMenuSuperior>("MenuSuperior", m => { m.textMonedas = t[0]; m.textPatrocinios = t[1]; m.textEstrellas = t[2]; });
 		// The fade enters the scene faded out (alpha 0), as its animation leaves it.
 		Make<FadeScenes>("Fade", f => { f.gameObject.AddComponent<Canvas>(); f.gameObject.AddComponent<CanvasGroup>().alpha = 0f; f.gameObject.AddComponent<Animator>(); });
-		Alert();
+		Inicio.CrearAlerta();
 	}
 
 	/// <summary>

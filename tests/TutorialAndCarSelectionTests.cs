@@ -34,6 +34,8 @@ public class TutorialAndCarSelectionTests
 		Input.SetMouseButtonDown(0, false);
 	}
 
+	static string Hud(string p) => GameObject.Find("Logica_Juego/Canvas/Panel_Menu_Sup/" + p).GetComponent<Text>().text;
+
 	static GameObject Tuto(string p) => GameObject.Find("Logica_Juego/Canvas/Tutoriales").transform.Find(p).gameObject;
 
 	// ---------------------------------------------------------------- 12 car selection
@@ -140,6 +142,14 @@ public class TutorialAndCarSelectionTests
 			Assert.Equal("GameManager", Application.loadedLevelName);
 			Assert.Equal(tuto - 1, PlayerPrefs.GetInt("Tutorial"));
 			Assert.Equal(GameManager.Tipos_Carrera.Tuto1 + tuto - 1, GameManager.Tipo_carrera_actual);
+			// Each starts with the intro, the tap to start and the lights, on the game's own grid and laps.
+			Host.Frames(24, 0.5f);
+			Assert.Equal("1/3|1/1", Hud("Lapcont_txt") + "|" + Hud("PosCont_txt"));
+			Assert.True(GameObject.Find("Logica_Juego/Tap2Start").activeSelf);
+			Assert.False(IRDSStatistics.GO);
+			Toca();
+			Host.Frames(5, 0.5f);
+			Assert.True(IRDSStatistics.GO);
 			Host.Frames(30);
 			IRDSStatistics.currentCar.endRace = true;
 			Host.Frames(2);
@@ -157,6 +167,7 @@ public class TutorialAndCarSelectionTests
 		Assert.Equal(3, PlayerPrefs.GetInt("Tutorial"));
 		Assert.True(GameManager.tutorialAcabado);
 		Assert.Equal(1f, Time.timeScale);
+		Assert.False(IRDSStatistics.GetCanRace() || IRDSStatistics.GO);
 
 		// The next start, with what was saved.
 		TestHost.Reset();
