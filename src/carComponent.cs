@@ -354,6 +354,7 @@ public class carComponent : MonoBehaviour
                 controlInp.setBrakeInput(1);
                 controlInp.setHandBrakeInput(1);
             }
+            IAPowerUp();
         }
         // Outside the Monaco level, the Monaco-only objects on the race manager are cleared.
         if (Application.loadedLevelName != "06_Monaco" && !monacoDone)

@@ -1,6 +1,6 @@
 // A plain stand-in of the Unity engine for running the game's scripts here: UI, media, rendering and
-// physics types. They keep state only: nothing is drawn, played, animated or simulated, and a
-// raycast finds nothing (collision and trigger messages are sent by the host).
+// physics types. They keep state only: nothing is drawn, played, animated or simulated; a raycast
+// meets colliders as boxes (collision and trigger messages are sent by the host).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -178,13 +178,36 @@ namespace UnityEngine
 	public struct RaycastHit
 	{
 		public float distance { get; set; }
+		public Vector3 point { get; set; }
 		public Transform transform { get; set; }
 	}
 
 	public static class Physics
 	{
-		public static bool Raycast(Ray ray, out RaycastHit hitInfo) { hitInfo = default(RaycastHit); return false; }
-		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo) { hitInfo = default(RaycastHit); return false; }
+		public static bool Raycast(Ray ray, out RaycastHit hitInfo) { return Raycast(ray.origin, ray.direction, out hitInfo); }
+
+		// The nearest enabled collider of an active object, each a box around its object's position with
+		// its scale for size (rotation left out); as in Unity, a collider holding the origin is not hit.
+		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo)
+		{
+			hitInfo = default(RaycastHit);
+			Vector3 d = direction.normalized;
+			foreach (Collider c in Engine.FindAll(typeof(Collider)).Cast<Collider>().Where(c => c.enabled))
+			{
+				Vector3 low = c.transform.position - c.transform.lossyScale * 0.5f - origin, high = low + c.transform.lossyScale;
+				float enter = float.NegativeInfinity, exit = float.PositiveInfinity;
+				foreach (var (l, h, k) in new[] { (low.x, high.x, d.x), (low.y, high.y, d.y), (low.z, high.z, d.z) })
+				{
+					enter = Math.Max(enter, Math.Min(l / k, h / k));
+					exit = Math.Min(exit, Math.Max(l / k, h / k));
+				}
+				if (enter > 0f && enter <= exit && (hitInfo.transform == null || enter < hitInfo.distance))
+				{
+					hitInfo = new RaycastHit { distance = enter, point = origin + d * enter, transform = c.transform };
+				}
+			}
+			return hitInfo.transform != null;
+		}
 		public static void IgnoreLayerCollision(int layer1, int layer2, bool ignore = true) { }
 	}
 

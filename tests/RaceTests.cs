@@ -613,18 +613,19 @@ public class RaceTests
 		Assert.InRange(vistos.Distinct().Count(), 4, 7);
 	}
 
+	// Nothing in the ray: the cars and the circuit all hold the launcher's position.
 	[Fact]
 	public void IA_DisparaAceiteSinObjetivoYGuardaLoDemas()
 	{
 		Corriendo();
 		carComponent ia = Car("IA1");
 		ia.powUp = true;
-		ia.powUpindex = 0;
-		ia.IAPowerUp();
+		ia.powUpindex = 3;
+		Host.Frames(3);
 		Assert.True(ia.powUp);
-		Assert.Equal(60f, ia.GetComponent<CarControl>().maxSpeed);
+		Assert.Null(GameObject.Find("Hielo(Clone)"));
 		ia.powUpindex = 2;
-		ia.IAPowerUp();
+		Host.Frame();
 		Assert.False(ia.powUp);
 		Assert.NotNull(GameObject.Find("Aceite(Clone)"));
 
@@ -633,6 +634,23 @@ public class RaceTests
 		Host.Frame();
 		IRDSCarControllInput inp = ia.GetComponent<IRDSCarControllInput>();
 		Assert.Equal(new[] { 0f, 1f, 1f }, new[] { inp.throttleInput, inp.brakeInput, inp.handBrakeInput });
+	}
+
+	[Theory]
+	[InlineData(3, "Hielo")]
+	[InlineData(4, "Neumatico")]
+	[InlineData(5, "Boomerang")]
+	public void IA_DisparaAlCocheQueTieneDelante(int indice, string proyectil)
+	{
+		Corriendo();
+		carComponent ia = Car("IA1");
+		ia.powUp = true;
+		ia.powUpindex = indice;
+		// The player's car in the launcher's line (Start turns the launcher 270° about y).
+		Car().transform.position = ia.Lanzador.position + ia.Lanzador.forward * 10f;
+		Host.Frames(3);
+		Assert.False(ia.powUp);
+		Assert.NotNull(GameObject.Find(proyectil + "(Clone)"));
 	}
 
 	[Theory]
