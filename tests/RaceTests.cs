@@ -648,8 +648,8 @@ public class RaceTests
 		carComponent ia = Car("IA1");
 		ia.powUp = true;
 		ia.powUpindex = indice;
-		// The player's car in the launcher's line (Start turns the launcher 270° about y).
-		Car().transform.position = ia.Lanzador.position + ia.Lanzador.forward * 10f;
+		// The player's car straight ahead of the rival.
+		Car().transform.position = ia.transform.position + ia.transform.forward * 10f;
 		Host.Frames(3);
 		Assert.False(ia.powUp);
 		Assert.NotNull(GameObject.Find(proyectil + "(Clone)"));

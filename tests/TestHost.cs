@@ -232,6 +232,8 @@ public static class TestHost
 			Make<SmoothFollow>(raiz + "/CameraViews/Exterior", sf => { sf.MainObj = car; sf.target = car.transform; }).gameObject.AddComponent<Camera>();
 			foreach (string p in new[] { "CameraViews/Clasica", "CameraViews/Casco" }) Make<Camera>(raiz + "/" + p);
 			foreach (string p in new[] { "PowerUp/Aceite", "PowerUp/Lanzador", "Turbo" }) Obj(raiz + "/" + p);
+			// The launcher as the car prefab holds it: carComponent.Start turns it 270° about y to face ahead.
+			Obj(raiz + "/PowerUp/Lanzador").transform.localEulerAngles = new Vector3(0f, 90f, 0f);
 			Make<MeshRenderer>(raiz + "/Mesh/Casco");
 			Make<Collider>(raiz + "/Body").gameObject.layer = 31;
 			Make<Animator>(raiz + "/Shield").gameObject.AddComponent<shieldSpawn>();
