@@ -47,6 +47,10 @@ public class AdsManager : MonoBehaviour
 					{
 						Recompensa(reason);
 					}
+					else if (reason == "JuegoConPatrocinios")
+					{
+						LoadParameters.LoadParametersScript.ReleaseCamera();
+					}
 				});
 				return;
 			}

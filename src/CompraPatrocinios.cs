@@ -179,8 +179,7 @@ public class CompraPatrocinios : MonoBehaviour
                 }
             case "FREE":
                 {
-                    // Unlike the coin shop, hemosVistoVideo is not cleared here. A reward left
-                    // over from an earlier video can therefore suppress the timeout alert.
+                    AdsManager.hemosVistoVideo = false;
                     if (GameManager.debug_appleDemo)
                     {
                         GameManager.patrocinios = GameManager.patrocinios + InAppManager._cantidadFreePackPatrocinios;

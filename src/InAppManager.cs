@@ -197,6 +197,7 @@ public class InAppManager : MonoBehaviourGUI
 	}
 	
 	public void Restore_purchases(){
+		Cargar_productos();
 	}
 	#endregion
 	

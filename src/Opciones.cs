@@ -112,6 +112,7 @@ public class Opciones : MonoBehaviour
 			//Sacamos el modo automatico para que nunca nos cambie la calidad
 			GetSetPlayerPrefs.SetGenericPlayerPref("CalidadAuto",0);
 			Configuracion.tipoCalidad = 0;
+			CalidadSegunFPS.activarCalidadAutomatica = false;
 			QualitySettings.SetQualityLevel(Configuracion.quality, true);
 		}
 		else

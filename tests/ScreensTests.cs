@@ -54,7 +54,7 @@ public class ScreensTests
 	[Theory]
 	[InlineData(SystemLanguage.English, "Credits")]
 	[InlineData(SystemLanguage.Spanish, "Créditos")]
-	public void Job9_credits_title_and_closing_back_to_the_configuration(SystemLanguage idioma, string titulo)
+	public void Trabajo9_Creditos_TituloYAlCerrarVuelveALaConfiguracion(SystemLanguage idioma, string titulo)
 	{
 		Application.systemLanguage = idioma;
 		TestHost.MenuComun();
@@ -71,7 +71,7 @@ public class ScreensTests
 	}
 
 	[Fact]
-	public void Job10_championships_listed_chosen_by_arrows_and_entered()
+	public void Trabajo10_Campeonatos_ListadosElegidosConLasFlechasYEntrados()
 	{
 		LoadCampeonatos l = TestHost.Campeonatos();
 		Host.Frame();
@@ -100,7 +100,7 @@ public class ScreensTests
 	}
 
 	[Fact]
-	public void Championship_stars_count_saved_pairs_and_short_unlock_lists_read_as_zero()
+	public void EstrellasDeCampeonato_CuentanLosParesGuardadosYLasListasDeDesbloqueoCortasSeLeenComoCero()
 	{
 		PlayerPrefs.SetString("Campeonato_1", "3,10.5,2,20,0,0");
 		PlayerPrefs.SetString("Campeonato_3", "1,0,9");
@@ -115,7 +115,7 @@ public class ScreensTests
 	}
 
 	[Fact]
-	public void Championship_swipes_and_arrows_stop_at_the_ends()
+	public void Campeonatos_DeslizarYFlechasSeDetienenEnLosExtremos()
 	{
 		TestHost.Campeonatos();
 		Host.Frame();
@@ -145,7 +145,7 @@ public class ScreensTests
 	[InlineData(1, "2,0", false, "Championship locked|You need 3 stars to enter this championship.")]
 	[InlineData(1, "1,0,2,0", false, null)]
 	[InlineData(0, "", true, null)]
-	public void Championship_entry_needs_the_previous_championship_and_the_stars(int desbloqueado, string pares, bool debug, string alerta)
+	public void EntradaAlCampeonato_NecesitaElCampeonatoAnteriorYLasEstrellas(int desbloqueado, string pares, bool debug, string alerta)
 	{
 		GameManager.nivelDesbloqueoCampeonato = desbloqueado;
 		GameManager.debug_todosLosRetosDesbloqueados = debug;
@@ -170,7 +170,7 @@ public class ScreensTests
 	}
 
 	[Fact]
-	public void Job11_stages_shown_then_play_sets_the_race_and_fades_to_car_selection()
+	public void Trabajo11_EtapasMostradas_LuegoJugarFijaLaCarreraYFundeALaSeleccionDeCoches()
 	{
 		TestHost.Torneos();
 		Host.Frame();
@@ -205,7 +205,7 @@ public class ScreensTests
 	[InlineData("1,0,3,71.5", 2, 4)]
 	[InlineData("1,0,0,0,3,0", 1, 4)]
 	[InlineData("3,0,3,0,3,0", 0, 9)]
-	public void Stage_selection_starts_after_the_last_stage_with_stars(string pares, int etapa, int estrellas)
+	public void SeleccionDeEtapa_EmpiezaTrasLaUltimaEtapaConEstrellas(string pares, int etapa, int estrellas)
 	{
 		Configuracion.startGame = true;
 		if (pares != "") PlayerPrefs.SetString("Campeonato_1", pares);
@@ -216,7 +216,7 @@ public class ScreensTests
 	}
 
 	[Fact]
-	public void Saved_pairs_show_stars_and_records_and_arrows_stop_at_the_ends()
+	public void ParesGuardados_MuestranEstrellasYRecords_YLasFlechasSeDetienenEnLosExtremos()
 	{
 		PlayerPrefs.SetString("Campeonato_1", "1,0,3,71.5");
 		TestHost.Torneos();
@@ -241,7 +241,7 @@ public class ScreensTests
 	[InlineData(3, 2, 2, "1,0,1,0", 0, false, "Sponsorship|This race needs a sponsorship. Get one in the shop.")]
 	[InlineData(0, 2, 2, "1,0,1,0", 1, false, null)]
 	[InlineData(5, 2, 0, "", 1, true, null)]
-	public void Play_checks_unlock_then_stars_then_sponsorship(int campeonato, int etapa, int desbloqueo, string pares, int patrocinios, bool debug, string alerta)
+	public void Jugar_CompruebaDesbloqueoLuegoEstrellasLuegoPatrocinio(int campeonato, int etapa, int desbloqueo, string pares, int patrocinios, bool debug, string alerta)
 	{
 		LoadCampeonatos.numChampionship = campeonato;
 		GameManager.posCamaraActualTorneo = etapa;
@@ -269,7 +269,7 @@ public class ScreensTests
 	}
 
 	[Fact]
-	public void Job22_texts_blink_fade_and_read_the_language()
+	public void Trabajo22_TextosParpadeanSeDesvanecenYLeenElIdioma()
 	{
 		TestHost.MenuComun();
 		Text blink = TestHost.Text("Blink");
@@ -307,7 +307,7 @@ public class ScreensTests
 	}
 
 	[Fact]
-	public void Job22_buttons_show_pressed_and_status_images_and_the_click_follows_the_sound()
+	public void Trabajo22_BotonesMuestranImagenesDePulsadoYDeEstado_YElClicSigueAlSonido()
 	{
 		Image on = TestHost.Make<Image>("Boton/On"), off = TestHost.Make<Image>("Boton/Off");
 		newUI_RepeatButton b = TestHost.Make<newUI_RepeatButton>("Boton", x => { x.imagenON = on; x.imagenOFF = off; });
@@ -344,7 +344,7 @@ public class ScreensTests
 	[InlineData(1440, 1000, 0.28f)]
 	[InlineData(1280, 720, 0f)]
 	[InlineData(1500, 1000, 0f)]
-	public void Job22_circuit_preview_moves_by_screen_shape(int ancho, int alto, float x)
+	public void Trabajo22_VistaPreviaDelCircuitoSeMueveSegunLaFormaDeLaPantalla(int ancho, int alto, float x)
 	{
 		Screen.width = ancho;
 		Screen.height = alto;
@@ -354,7 +354,7 @@ public class ScreensTests
 	}
 
 	[Fact]
-	public void Job22_pads_animation_and_ice_block()
+	public void Trabajo22_MandosAnimacionYBloqueDeHielo()
 	{
 		IOSSticks pads = TestHost.Make<IOSSticks>("Pads");
 		Animation anim = TestHost.Make<Animation>("Anim");
@@ -376,7 +376,7 @@ public class ScreensTests
 	}
 
 	[Fact]
-	public void Job22_shield_grows_and_shrinks_boomerang_spins_and_hits_ice_faces_follow_the_camera()
+	public void Trabajo22_EscudoCreceYMengua_BoomerangGiraYGolpea_CarasDelHieloSiguenALaCamara()
 	{
 		shieldSpawn escudo = TestHost.Make<shieldSpawn>("Escudo", x =>
 		{

@@ -99,7 +99,7 @@ public class ShopsAndAlertsTests
 	[Theory]
 	[InlineData(true)]
 	[InlineData(false)]
-	public void Job3_new_version_alert_holds_the_start_until_answered(bool descargar)
+	public void Trabajo3_AlertaDeVersionNueva_RetieneElInicioHastaQueSeResponde(bool descargar)
 	{
 		TestHost.Reset(TestHost.Servidor("getInfoAndroid2.php", t => t.Replace("\"version\": \"1.0\"", "\"version\": \"1.5\"")));
 		TestHost.Alert();
@@ -125,7 +125,7 @@ public class ShopsAndAlertsTests
 	[InlineData("FACEBOOK", "Alertas/Panel")]
 	[InlineData("TWITTER", "Alertas/Panel")]
 	[InlineData("RESET", "Alertas/Panel")]
-	public void Job5_options_window_buttons_open_their_window_over_hidden_options(string boton, string ventana)
+	public void Trabajo5_BotonesDeVentanaDeOpciones_AbrenSuVentanaSobreLasOpcionesOcultas(string boton, string ventana)
 	{
 		Opciones o = Opciones();
 		o.BotonConfiguracion(boton);
@@ -143,7 +143,7 @@ public class ShopsAndAlertsTests
 	[InlineData("RECORDS", "leaderboard")]
 	[InlineData("MASOPCIONES", "next")]
 	[InlineData("ATRAS", "")]
-	public void Job5_options_other_buttons(string boton, string resultado)
+	public void Trabajo5_OtrosBotonesDeOpciones(string boton, string resultado)
 	{
 		Opciones o = Opciones();
 		o.containerOpciones.SetBool("next", boton == "ATRAS");
@@ -160,15 +160,18 @@ public class ShopsAndAlertsTests
 	[InlineData(2, "Graphics: Ultra", 3)]
 	[InlineData(4, "Graphics: Low", 0)]
 	[InlineData(3, "Graphics: Auto", -1)]
-	public void Quality_cycles_and_is_applied_on_close(int antes, string etiqueta, int nivel)
+	public void Calidad_CiclaYSeAplicaAlCerrar_LaManualApagaLaAutomatica(int antes, string etiqueta, int nivel)
 	{
 		Opciones o = Opciones();
 		Configuracion.qualityAux = antes;
-		CalidadSegunFPS.activarCalidadAutomatica = false;
 		o.BotonConfiguracion("CALIDAD");
 		Assert.Equal(etiqueta, o.textGraficos.text);
 
 		o.CerrarVentana();
+		// Auto was on from the first start; then a race at 10 frames a second.
+		TestHost.Make<CalidadSegunFPS>("Calidad");
+		CalidadSegunFPS.grabandoFPS = true;
+		Host.Frames(60, 0.1f);
 		Assert.True(o.canvasEntrada.activeSelf);
 		Assert.False(o.gameObject.activeSelf);
 		Assert.Equal(nivel < 0 ? 1 : 0, PlayerPrefs.GetInt("CalidadAuto"));
@@ -183,7 +186,7 @@ public class ShopsAndAlertsTests
 	[Theory]
 	[InlineData("MUSICA", "Music")]
 	[InlineData("SONIDO", "Sound")]
-	public void Music_and_sound_toggles_are_saved(string boton, string pref)
+	public void InterruptoresDeMusicaYSonido_SeGuardan(string boton, string pref)
 	{
 		Opciones o = Opciones();
 		foreach (bool on in new[] { false, true })
@@ -197,7 +200,7 @@ public class ShopsAndAlertsTests
 	[Theory]
 	[InlineData(true)]
 	[InlineData(false)]
-	public void Reset_after_confirmation_keeps_coins_and_sponsorships(bool aceptar)
+	public void Reiniciar_TrasConfirmarConservaMonedasYPatrocinios(bool aceptar)
 	{
 		Opciones o = Opciones();
 		GameManager.monedas = 1234;
@@ -222,7 +225,7 @@ public class ShopsAndAlertsTests
 	[InlineData("FACEBOOK", 1, "https://www.facebook.com/sharer/sharer.php?u=")]
 	[InlineData("TWITTER", 0, "https://twitter.com/intent/tweet?text=")]
 	[InlineData("TWITTER", 2, null)]
-	public void Share_alerts_share_the_store_page_and_give_the_options_back(string boton, int pulsado, string direccion)
+	public void AlertasDeCompartir_CompartenLaPaginaDeLaTiendaYDevuelvenLasOpciones(string boton, int pulsado, string direccion)
 	{
 		Opciones o = Opciones();
 		o.BotonConfiguracion(boton);
@@ -246,7 +249,7 @@ public class ShopsAndAlertsTests
 	[InlineData("LARGE", 15000)]
 	[InlineData("DELUXE", 40000)]
 	[InlineData("PREMIUM", 100000)]
-	public void Job6_coin_pack_bought_through_the_store(string pack, int monedas)
+	public void Trabajo6_PaqueteDeMonedasCompradoPorLaTienda(string pack, int monedas)
 	{
 		Canvas menu = TestHost.Make<Canvas>("Opciones");
 		menu.enabled = false;
@@ -276,7 +279,7 @@ public class ShopsAndAlertsTests
 	[InlineData("MINI", 8)]
 	[InlineData("FAVOURITE", 18)]
 	[InlineData("INFINITE", 10000000)]
-	public void Job7_sponsorship_pack_bought_through_the_store_then_restore_closes(string pack, int patrocinios)
+	public void Trabajo7_PaqueteDePatrociniosCompradoPorLaTienda_LuegoRestaurarDevuelveElInfinitoYCierra(string pack, int patrocinios)
 	{
 		Canvas menu = TestHost.Make<Canvas>("Opciones");
 		menu.enabled = false;
@@ -296,16 +299,19 @@ public class ShopsAndAlertsTests
 		Assert.Equal(patrocinios, GameManager.patrocinios);
 		Assert.Equal(patrocinios, PlayerPrefs.GetInt("Patrocinios"));
 
+		GameManager.patrocinios = 3; // as on a new install
 		t.RestorePurchase();
 		Assert.False(t.gameObject.activeSelf);
 		Assert.True(menu.enabled);
+		Host.Frames(2);
+		Assert.Equal(pack == "INFINITE" ? patrocinios : 3, GameManager.patrocinios);
 	}
 
 	[Theory]
 	[InlineData("5,00 €", "-17%")]
 	[InlineData("6,00 €", null)]
 	[InlineData("7,50 €", null)]
-	public void Prices_and_discount_badge_show_once_the_store_lists_them(string precio2, string insignia)
+	public void PreciosEInsigniaDeDescuento_SeMuestranCuandoLaTiendaLosLista(string precio2, string insignia)
 	{
 		GoogleIAB.TestProducts.Add(new GoogleSkuInfo { productId = "mdcoinpack1", price = "1,00 €" });
 		GoogleIAB.TestProducts.Add(new GoogleSkuInfo { productId = "mdcoinpack2", price = precio2 });
@@ -330,7 +336,7 @@ public class ShopsAndAlertsTests
 	[InlineData(false, false)]
 	[InlineData(true, false)]
 	[InlineData(true, true)]
-	public void Free_pack_pays_a_watched_video_else_alerts_at_once_or_after_10_seconds(bool hayVideo, bool visto)
+	public void PaqueteGratis_PagaUnVideoVisto_SiNoAvisaEnseguidaOTras10Segundos(bool hayVideo, bool visto)
 	{
 		CompraMonedas t = Abre<CompraMonedas>(Compras(null));
 		AdsManager.VAdslist.Add("adcolony");
@@ -355,13 +361,28 @@ public class ShopsAndAlertsTests
 		Assert.Equal(visto ? "" : "No videos", Alerta("Titulo"));
 	}
 
+	[Fact]
+	public void PaqueteGratisDePatrocinios_VideoDejadoTrasUnaRecompensaAvisaQueNoHayVideo()
+	{
+		CompraPatrocinios t = Abre<CompraPatrocinios>(Compras(null));
+		AdsManager.VAdslist.Add("adcolony");
+		foreach (bool visto in new[] { true, false })
+		{
+			AdNetworks.OfferVideo("adcolony", visto);
+			t.CompraPack("FREE");
+			Host.Frames(310);
+			Assert.Equal(!visto, Visible("Alertas/Panel"));
+		}
+		Assert.Equal(4, GameManager.patrocinios);
+	}
+
 	[Theory]
 	[InlineData("Free_pack_monedas", true, 510, 3)]
 	[InlineData("Free_pack_monedas", false, 10, 3)]
 	[InlineData("Free_pack_patrocinios", true, 10, 4)]
 	[InlineData("Reintentos", true, 10, 3)]
 	[InlineData("Reintentos", false, 10, 3)]
-	public void Video_rewards_by_reason_only_when_watched_to_the_end(string razon, bool visto, int monedas, int patrocinios)
+	public void Video_RecompensaSegunElMotivoSoloSiSeVeHastaElFinal(string razon, bool visto, int monedas, int patrocinios)
 	{
 		ActualizaMenuSuperior barra = TestHost.Make<ActualizaMenuSuperior>("Barra");
 		TestHost.Fill(barra, "Barra");
@@ -390,7 +411,7 @@ public class ShopsAndAlertsTests
 	[Theory]
 	[InlineData(false, 1)]
 	[InlineData(true, 0)]
-	public void Interstitial_never_once_ads_are_paid_off(bool pagado, int vistos)
+	public void Intersticial_NuncaUnaVezPagadosLosAnuncios(bool pagado, int vistos)
 	{
 		PlayerPrefs.SetInt("No_publi", pagado ? 1 : 0);
 		TestHost.Make<Configuracion>("Configuracion", c => c.materialsToChange = new Material[0]);
@@ -416,7 +437,7 @@ public class ShopsAndAlertsTests
 	[InlineData("i1", "YES", "Aceptado.", 10, 10000000)]
 	[InlineData("j1", "YES", "Aceptado.", 510, 3)]
 	[InlineData("k1", "YES", "Aceptado.", 10, 3)]
-	public void Job8_promo_code_reward_by_first_letter_form_back_after_2_seconds(string codigo, string respuesta, string mensaje, int monedas, int patrocinios)
+	public void Trabajo8_CodigoPromocional_PremioSegunLaPrimeraLetra_FormularioDeVueltaTras2Segundos(string codigo, string respuesta, string mensaje, int monedas, int patrocinios)
 	{
 		Limpiar(respuesta == null ? null : TestHost.Servidor("promocode.php", _ => respuesta));
 		Canvas menu = TestHost.Make<Canvas>("Opciones");
@@ -443,7 +464,7 @@ public class ShopsAndAlertsTests
 	[InlineData("CerrarVentana", 1, "")]
 	[InlineData("NoHayPatrociniosReintentos", 0, "TiendaPatrocinios")]
 	[InlineData("NoHayPatrociniosReintentos", 1, "")]
-	public void Closing_alerts_close_and_shop_alerts_open_the_sponsorship_shop(string evento, int pulsado, string abierta)
+	public void AlertasDeCierre_CierranYLasDeTiendaAbrenLaTiendaDePatrocinios(string evento, int pulsado, string abierta)
 	{
 		Compras(null);
 		AlertEventos.Alerta("No_Hay_Videos_DIsponibles", "texto", false, "Tienda", "Continuar", evento);
@@ -461,7 +482,7 @@ public class ShopsAndAlertsTests
 	[InlineData("Abandonar", false, "GameManager")]
 	[InlineData("ExitTutorial", true, "Entrada")]
 	[InlineData("ExitTutorial", false, "GameManager")]
-	public void Race_exit_alerts_leave_only_when_accepted(string evento, bool aceptar, string escena)
+	public void AlertasDeSalidaDeCarrera_SalenSoloSiSeAceptan(string evento, bool aceptar, string escena)
 	{
 		bool tutorial = evento == "ExitTutorial";
 		GameManager.tutorialAcabado = !tutorial;
@@ -488,13 +509,14 @@ public class ShopsAndAlertsTests
 
 	[Theory]
 	[InlineData(false, true, "0", "SeleccionCoches|True|1")]
-	[InlineData(false, false, "0", "NoHayPatrocinios")]
-	[InlineData(false, false, "00", "Tienda")]
-	[InlineData(false, false, "01", "SeleccionCoches|False|0")]
-	[InlineData(false, false, "1", "SeleccionCoches|False|0")]
-	[InlineData(true, false, "1", "Tienda")]
-	[InlineData(true, false, "2", "Libre")]
-	public void Sponsored_stage_without_sponsorships_alerts_then_video_shop_or_play_unsponsored(bool obligatorio, bool video, string pulsados, string resultado)
+	[InlineData(false, false, "0", "Libre")]
+	[InlineData(false, null, "0", "NoHayPatrocinios")]
+	[InlineData(false, null, "00", "Tienda")]
+	[InlineData(false, null, "01", "SeleccionCoches|False|0")]
+	[InlineData(false, null, "1", "SeleccionCoches|False|0")]
+	[InlineData(true, null, "1", "Tienda")]
+	[InlineData(true, null, "2", "Libre")]
+	public void EtapaPatrocinadaSinPatrocinios_AvisaLuegoVideoTiendaOJugarSinPatrocinio_VideoDejadoDevuelveLaPantalla(bool obligatorio, bool? video, string pulsados, string resultado)
 	{
 		Application.loadedLevelName = "MainMenu_Torneos";
 		Compras(null);
@@ -505,9 +527,9 @@ public class ShopsAndAlertsTests
 		LoadParameters.numStage = 2;
 		l.datosTorneo[2].patrocinioObligatorio = obligatorio ? 1 : 0;
 		AdsManager.VAdslist.Add("chartboost");
-		if (video)
+		if (video != null)
 		{
-			AdNetworks.OfferVideo("chartboost");
+			AdNetworks.OfferVideo("chartboost", video.Value);
 		}
 		l.SetPlay();
 		Host.Frames(20);
