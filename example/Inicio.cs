@@ -10,6 +10,9 @@ using UnityEngine.UI;
 /// </summary>
 public static class Inicio
 {
+	/// <summary>The six tournaments' level files, in the order the championships use them.</summary>
+	public static readonly string[] TorneosNombres = { "TorneoIvanovich", "GiraAsiatica", "GiraEuropea", "GiraAmericana", "PrimerosPilotos", "TorneoMiniDrivers" };
+
 	/// <summary>The startup scene's objects, as the scene file holds them.</summary>
 	public static void CrearEscena()
 	{
@@ -108,9 +111,8 @@ public static class Inicio
 		Console.WriteLine("Interstitials: " + string.Join(",", AdsManager.Adslist) + "; videos: " + string.Join(",", AdsManager.VAdslist)
 			+ "; ads " + AdsManager.porcentajeAnuncios + "%");
 		Console.WriteLine("Chapter: " + MenuEntrada.captitulo + "; tournament " + MenuEntrada.dataInicioTorneo + " to " + MenuEntrada.dataFinTorneo);
-		string[] niveles = { "TorneoIvanovich", "GiraAsiatica", "GiraEuropea", "GiraAmericana", "PrimerosPilotos", "TorneoMiniDrivers" };
 		Console.WriteLine("Level data: " + (PlayerPrefs.HasKey("Version_niveles") ? "version " + PlayerPrefs.GetInt("Version_niveles") + ", downloaded "
-			+ string.Join(",", Array.FindAll(niveles, n => PlayerPrefs.HasKey("VERSION_Niveles_JSON_" + n))) : "bundled"));
+			+ string.Join(",", Array.FindAll(TorneosNombres, n => PlayerPrefs.HasKey("VERSION_Niveles_JSON_" + n))) : "bundled"));
 		Console.WriteLine("Quality: " + QualitySettings.GetQualityLevel() + " (auto " + CalidadSegunFPS.activarCalidadAutomatica + "); language: "
 			+ Application.systemLanguage + " (" + IdiomaManager.Idioma.Count + " texts)");
 	}

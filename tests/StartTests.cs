@@ -158,7 +158,7 @@ public class StartTests
 		MenuEntrada m = TestHost.Make<MenuEntrada>("Entrada", e =>
 		{
 			TestHost.Fill(e, "EntradaUI");
-			e.JSONText = TestHost.TorneosNombres.Select(n => Resources.Load(n) as TextAsset).ToArray();
+			e.JSONText = Inicio.TorneosNombres.Select(n => Resources.Load(n) as TextAsset).ToArray();
 		});
 		Host.Frame();
 		Host.Frame(1f);

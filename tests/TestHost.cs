@@ -370,9 +370,6 @@ public static class TestHost
 		return Make<DragCamera>("Main Camera", d => { d.tag = "MainCamera"; d.gameObject.AddComponent<Camera>(); d.limiteDerecha = hasta; });
 	}
 
-	/// <summary>The six tournaments' level files, in the order the championships use them.</summary>
-	public static readonly string[] TorneosNombres = { "TorneoIvanovich", "GiraAsiatica", "GiraEuropea", "GiraAmericana", "PrimerosPilotos", "TorneoMiniDrivers" };
-
 	/// <summary>The shown alert's title and text.</summary>
 	public static string Alerta => Obj("Alertas/Panel/Titulo").GetComponent<UnityEngine.UI.Text>().text + "|" + Obj("Alertas/Panel/Texto").GetComponent<UnityEngine.UI.Text>().text;
 
@@ -409,7 +406,7 @@ public static class TestHost
 		Text("Copa/Canvas/TextNombreTorneo");
 		Text("Copa/Canvas/TextEstrellas");
 		GameObject copa = Make<Animator>("Copa/cup").transform.parent.gameObject;
-		return Make<LoadCampeonatos>("LoadCampeonatos", l => l.torneo = TorneosNombres.Select(n => new LoadCampeonatos.Torneo { JSON_Torneos = Resources.Load(n) as TextAsset, cup = copa }).ToArray());
+		return Make<LoadCampeonatos>("LoadCampeonatos", l => l.torneo = Inicio.TorneosNombres.Select(n => new LoadCampeonatos.Torneo { JSON_Torneos = Resources.Load(n) as TextAsset, cup = copa }).ToArray());
 	}
 
 	/// <summary>
@@ -426,7 +423,7 @@ public static class TestHost
 			GameObject c = new GameObject("LoadCampeonatos");
 			c.SetActive(false);
 			LoadCampeonatos.LoadCampeonatosScript = c.AddComponent<LoadCampeonatos>();
-			LoadCampeonatos.LoadCampeonatosScript.torneo = TorneosNombres.Select(n => new LoadCampeonatos.Torneo { JSON_Torneos = Resources.Load(n) as TextAsset }).ToArray();
+			LoadCampeonatos.LoadCampeonatosScript.torneo = Inicio.TorneosNombres.Select(n => new LoadCampeonatos.Torneo { JSON_Torneos = Resources.Load(n) as TextAsset }).ToArray();
 		}
 		Canvas canvas = Make<Canvas>("Canvas");
 		Make<Animator>("Canvas/CanvasGroup");
