@@ -111,8 +111,9 @@ public static class Inicio
 		Console.WriteLine("Interstitials: " + string.Join(",", AdsManager.Adslist) + "; videos: " + string.Join(",", AdsManager.VAdslist)
 			+ "; ads " + AdsManager.porcentajeAnuncios + "%");
 		Console.WriteLine("Chapter: " + MenuEntrada.captitulo + "; tournament " + MenuEntrada.dataInicioTorneo + " to " + MenuEntrada.dataFinTorneo);
-		Console.WriteLine("Level data: " + (PlayerPrefs.HasKey("Version_niveles") ? "version " + PlayerPrefs.GetInt("Version_niveles") + ", downloaded "
-			+ string.Join(",", Array.FindAll(TorneosNombres, n => PlayerPrefs.HasKey("VERSION_Niveles_JSON_" + n))) : "bundled"));
+		string descargados = string.Join(",", Array.FindAll(TorneosNombres, n => PlayerPrefs.HasKey("VERSION_Niveles_JSON_" + n)));
+		Console.WriteLine("Level data: " + (PlayerPrefs.HasKey("Version_niveles") ? "version " + PlayerPrefs.GetInt("Version_niveles") + ", downloaded " + descargados
+			: "bundled" + (descargados == "" ? "" : "; downloaded " + descargados + ", the rest failed: no version stored")));
 		Console.WriteLine("Quality: " + QualitySettings.GetQualityLevel() + " (auto " + CalidadSegunFPS.activarCalidadAutomatica + "); language: "
 			+ Application.systemLanguage + " (" + IdiomaManager.Idioma.Count + " texts)");
 	}

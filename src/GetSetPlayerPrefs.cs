@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 
 public class GetSetPlayerPrefs : MonoBehaviour
 {
@@ -277,9 +278,9 @@ public class GetSetPlayerPrefs : MonoBehaviour
 	public static void WriteStringPlayerPrefs (int end, string name, List<int> stars, List<float> records){
 		string playerPrefsString;
 		int k;
-		playerPrefsString = stars[0].ToString("0") + "," + records[0].ToString();
+		playerPrefsString = stars[0].ToString("0") + "," + records[0].ToString(CultureInfo.InvariantCulture);
 		for (k = 1; k < end; k++){
-			playerPrefsString += "," + stars[k].ToString("0") + "," + records[k].ToString(); 
+			playerPrefsString += "," + stars[k].ToString("0") + "," + records[k].ToString(CultureInfo.InvariantCulture); 
 		}
 		PlayerPrefs.SetString (name, playerPrefsString);		
 	}

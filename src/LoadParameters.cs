@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using System;
+using System.Globalization;
 using SimpleJSON;
 using UnityEngine.UI;
 
@@ -166,7 +167,7 @@ public class LoadParameters : MonoBehaviour {
 			// get 0 stars and a 0 time, so a shorter save never throws.
 			numStars.Add( i < starsAndRecords.Length / 2 ? int.Parse(starsAndRecords[i*2]) : 0);
 			numeroEstrellasTorneo += numStars[i];
-			record.Add( i < starsAndRecords.Length / 2 ? float.Parse(starsAndRecords[i*2+1]) : 0);
+			record.Add( i < starsAndRecords.Length / 2 ? float.Parse(starsAndRecords[i*2+1], CultureInfo.InvariantCulture) : 0);
 		}
 
 		// This overwrites the global star count with this championship's total only.

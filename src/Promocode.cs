@@ -139,6 +139,7 @@ public class Promocode : MonoBehaviour
 			GameManager.monedas += InAppManager._cantidadFreePackMonedas;
 		}			
 				
+		GetSetPlayerPrefs.SetDatosPrincipales(GameManager.estrellas, GameManager.patrocinios, GameManager.monedas);
 		CerrarVentana();
 	}
 }

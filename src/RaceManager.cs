@@ -1143,12 +1143,14 @@ public class RaceManager : MonoBehaviour {
 
 			Music_On.SetActive(false);
 			Music_Off.SetActive(true);
+			Music_txt.text = "OFF";
 
 			GameManager.Musica_Status = false;
 			
 		}else{
 			Music_On.SetActive(true);
 			Music_Off.SetActive(false);
+			Music_txt.text = "ON";
 			GameManager.Musica_Status = true;
 		}
 	}
@@ -1159,12 +1161,14 @@ public class RaceManager : MonoBehaviour {
 
 			Sound_On.SetActive(false);
 			Sound_Off.SetActive(true);
+			Sound_txt.text = "OFF";
 			GameManager.Sonido_Status = false;
 				
 		}else{
 
 			Sound_On.SetActive(true);
 			Sound_Off.SetActive(false);
+			Sound_txt.text = "ON";
 			GameManager.Sonido_Status = true;
 		}
 	}

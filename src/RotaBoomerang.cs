@@ -26,8 +26,11 @@ public class RotaBoomerang : MonoBehaviour {
 			// Impulse mode applies the torque in full in a single step, which is what flips the
 			// car.
 			other.rigidbody.AddTorque(Vector3.forward * 10000f, ForceMode.Impulse);
-			other.transform.GetComponent<carComponent>().me_ha_dado_boomerang = true;
-			other.transform.GetComponent<carComponent>().Tm_boom = 0;
+			if (other.transform.GetComponent<carComponent>() != null)
+			{
+				other.transform.GetComponent<carComponent>().me_ha_dado_boomerang = true;
+				other.transform.GetComponent<carComponent>().Tm_boom = 0;
+			}
 		}
 		// Destroyed on any collision, including ones with objects that have no rigidbody.
 		Destroy (this.gameObject);

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections;
+using System.Globalization;
 using SimpleJSON;
 
 /// <summary>
@@ -46,6 +47,8 @@ public class StartGame : MonoBehaviour {
 	
 	
 	private bool Json_cargado;
+	// The level-data version being downloaded; 0 once a download has failed.
+	private int versionNivelesNueva;
 
 	// Use this for initialization
 	void Start () {
@@ -176,9 +179,9 @@ public class StartGame : MonoBehaviour {
 		
 		yield return www;
 		
-		// On a network error, fixed ad provider lists and the inspector-set pack amounts are used,
-		// and startup is not blocked.
-		if(www.error != null)
+		// On a network error, or an answer that is not JSON, fixed ad provider lists and the
+		// inspector-set pack amounts are used, and startup is not blocked.
+		if(www.error != null || JSON.Parse(www.text) == null)
 		{
 			Debug.Log("Error jeison "+ www.error);
 			
@@ -280,9 +283,9 @@ public class StartGame : MonoBehaviour {
 			
 			
 			// Version strings are compared as floats, so "1.10" counts as lower than "1.9".
-			// float.Parse throws on an empty or non-numeric value, and it follows the machine's
-			// culture.
-			if ( float.Parse(JVersion) > float.Parse(VERSION) )
+			// float.Parse throws on an empty or non-numeric value; both are read with a decimal
+			// dot, whatever the device's locale.
+			if ( float.Parse(JVersion, CultureInfo.InvariantCulture) > float.Parse(VERSION, CultureInfo.InvariantCulture) )
 			{
 				Debug.Log("Nueva versión del juego");
 				// New_version blocks the scene change in Update.
@@ -337,9 +340,9 @@ public class StartGame : MonoBehaviour {
 		
 		StartCoroutine (CargarJsonNivel_Coches());
 		
-		// The version is stored immediately, before any download has finished. A failed download
-		// still counts as done, so that file keeps its previous cached value.
-		PlayerPrefs.SetInt("Version_niveles", NewVersion);
+		// The version is stored only once every download has come without error (see Update), so a
+		// failed or unfinished download is tried again at the next start.
+		versionNivelesNueva = NewVersion;
 	}
 	
 	IEnumerator CargarJsonNivel_Gira_Americana()
@@ -353,6 +356,7 @@ public class StartGame : MonoBehaviour {
 		if(www.error != null)
 		{
 			Debug.Log("<<<<<<<<<<<<<------------------------ error CargarJsonNivel_Gira_Americana ");
+			versionNivelesNueva = 0;
 		}
 		else
 		{
@@ -375,6 +379,7 @@ public class StartGame : MonoBehaviour {
 		if(www.error != null)
 		{
 			Debug.Log("<<<<<<<<<<<<<------------------------ error CargarJsonNivel_GiraAsiatica ");
+			versionNivelesNueva = 0;
 		}
 		else
 		{
@@ -397,6 +402,7 @@ public class StartGame : MonoBehaviour {
 		if(www.error != null)
 		{
 			Debug.Log("<<<<<<<<<<<<<------------------------ error CargarJsonNivel_GiraEuropea ");
+			versionNivelesNueva = 0;
 		}
 		else
 		{
@@ -441,6 +447,7 @@ public class StartGame : MonoBehaviour {
 		if(www.error != null)
 		{
 			Debug.Log("<<<<<<<<<<<<<------------------------ error CargarJsonNivel_PrimerosPilotos ");
+			versionNivelesNueva = 0;
 		}
 		else
 		{
@@ -463,6 +470,7 @@ public class StartGame : MonoBehaviour {
 		if(www.error != null)
 		{
 			Debug.Log("<<<<<<<<<<<<<------------------------ error CargarJsonNivel_TorneoIvanovich ");
+			versionNivelesNueva = 0;
 		}
 		else
 		{
@@ -486,6 +494,7 @@ public class StartGame : MonoBehaviour {
 		if(www.error != null)
 		{
 			Debug.Log("<<<<<<<<<<<<<------------------------ error CargarJsonNivel_TorneoMiniDrivers ");
+			versionNivelesNueva = 0;
 		}
 		else
 		{
@@ -508,6 +517,7 @@ public class StartGame : MonoBehaviour {
 		if(www.error != null)
 		{
 			Debug.Log("<<<<<<<<<<<<<------------------------ error CargarJsonNivel_Coches ");
+			versionNivelesNueva = 0;
 		}
 		else
 		{
@@ -531,6 +541,7 @@ public class StartGame : MonoBehaviour {
 		if ( Gam && Gas && Geu && Ppi && Tiv && Tmi && Coc )
 		{
 			Json_cargado = true;
+			if (versionNivelesNueva > 0) PlayerPrefs.SetInt("Version_niveles", versionNivelesNueva);
 		}
 		
 		//Initial Load scene in the standard way when ready

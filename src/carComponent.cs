@@ -768,13 +768,13 @@ public class carComponent : MonoBehaviour
     }
 
     /// <summary>
-    /// Returns the driver one position ahead of IRDSStatistics.GetCurrentCar(), or null when that
+    /// Returns the driver one position ahead of this car (the thrower), or null when this
     /// car is first. If several drivers share that position, the last one listed wins.
     /// </summary>
     GameObject Dame_Mi_pos()
     {
         GameObject _target = null;
-        int pos = IRDSStatistics.GetCurrentCar().racePosition;
+        int pos = GetComponent<IRDSCarControllerAI>().racePosition;
         if (pos > 1)
         {
             foreach (IRDSCarControllerAI p in statistics.GetAllDrivers())
@@ -910,7 +910,8 @@ public class carComponent : MonoBehaviour
         control.SidewaysWheelFriction.drift = 0f;
         gameObject.rigidbody.AddForce(Vector3.forward * 10000);
         hitByIce = true;
-        StartCoroutine(iceTimer());
+        StopCoroutine("iceTimer");
+        StartCoroutine("iceTimer");
     }
 
     //When you are hit by a tire, the car is pushed sideways and spins for a while.
@@ -933,7 +934,8 @@ public class carComponent : MonoBehaviour
             gameObject.rigidbody.AddForce(Vector3.right * -1000, ForceMode.Impulse);
         }
         hitByTire = true;
-        StartCoroutine(tireTimer());
+        StopCoroutine("tireTimer");
+        StartCoroutine("tireTimer");
     }
 
     //Turbo

@@ -15,11 +15,11 @@ public class cesped : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Any collision with this object marks the car as on grass, whatever touched it.
+	/// The player's car (tagged "Player") touching this object marks it as on grass; leaving clears it.
 	/// </summary>
 	void OnCollisionEnter(Collision other)
 	{	
-		CarMain.enCesped = true;
+		if (other.gameObject.tag == "Player") CarMain.enCesped = true;
 	}
 	
 	void OnCollisionStay(Collision other)
@@ -28,6 +28,6 @@ public class cesped : MonoBehaviour {
 
 	void OnCollisionExit(Collision other)
 	{	
-		CarMain.enCesped = false;
+		if (other.gameObject.tag == "Player") CarMain.enCesped = false;
 	}
 }

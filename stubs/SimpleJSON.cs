@@ -11,7 +11,15 @@ namespace SimpleJSON
 
 		public static JSONNode Parse(string aJSON)
 		{
-			return new JSONNode(JsonNode.Parse(aJSON, null, options));
+			// As SimpleJSON, text that is not JSON (an error page, say) gives no node.
+			try
+			{
+				return new JSONNode(JsonNode.Parse(aJSON, null, options));
+			}
+			catch (JsonException)
+			{
+				return null;
+			}
 		}
 	}
 

@@ -280,6 +280,7 @@ public class RaceTests
 	[Fact]
 	public void Resultados_BanderaPremioGuardadoMarcadorYVueltaAlTorneo()
 	{
+		System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("es-ES");
 		Torneo();
 		PlayerPrefs.SetString("Campeonato_2", "2,30.5,1,40");
 		AdsManager.porcentajeAnuncios = 100;
@@ -307,7 +308,7 @@ public class RaceTests
 		Assert.Equal(L("Reto_Conseguido"), Txt("FinalTorneo/Image/TextReto"));
 		Assert.Equal(1500, PlayerPrefs.GetInt("Monedas"));
 		Assert.Equal(GameManager.tiempoCarrera, LoadParameters.record[0]);
-		Assert.Equal("3," + LoadParameters.record[0] + ",0,0", PlayerPrefs.GetString("Campeonato_1"));
+		Assert.Equal("3," + LoadParameters.record[0].ToString(System.Globalization.CultureInfo.InvariantCulture) + ",0,0", PlayerPrefs.GetString("Campeonato_1"));
 		Assert.Equal(2, PlayerPrefs.GetInt("PosNavegadorTorneos"));
 		Assert.Equal(1, PlayerPrefs.GetInt("VictoriasConsecutivas"));
 		Assert.Equal(6, Social.ReportedScores.Last().Value);
@@ -653,6 +654,8 @@ public class RaceTests
 		Host.Frames(3);
 		Assert.False(ia.powUp);
 		Assert.NotNull(GameObject.Find(proyectil + "(Clone)"));
+		// The rival is second: its boomerang flies at the car in first place.
+		if (indice == 5) Assert.Equal(Car().gameObject, GameObject.Find("Boomerang(Clone)").GetComponent<Boomerang>().Target);
 	}
 
 	[Theory]
@@ -739,6 +742,9 @@ public class RaceTests
 		Assert.False(CarMain.enAgua);
 
 		Suelo("Cesped").SendMessage("OnCollisionEnter", new Collision { gameObject = coche });
+		Assert.True(CarMain.enCesped);
+		// A rival leaving the grass leaves the player's car on it.
+		Suelo("Cesped").SendMessage("OnCollisionExit", new Collision { gameObject = Car("IA1").gameObject });
 		Assert.True(CarMain.enCesped);
 		Suelo("Cesped").SendMessage("OnCollisionExit", new Collision { gameObject = coche });
 		Assert.False(CarMain.enCesped);

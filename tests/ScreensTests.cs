@@ -218,6 +218,7 @@ public class ScreensTests
 	[Fact]
 	public void ParesGuardados_MuestranEstrellasYRecords_YLasFlechasSeDetienenEnLosExtremos()
 	{
+		System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("es-ES");
 		PlayerPrefs.SetString("Campeonato_1", "1,0,3,71.5");
 		TestHost.Torneos();
 		Host.Frame();

@@ -102,6 +102,8 @@ public class ShopsAndAlertsTests
 	public void Trabajo3_AlertaDeVersionNueva_RetieneElInicioHastaQueSeResponde(bool descargar)
 	{
 		TestHost.Reset(TestHost.Servidor("getInfoAndroid2.php", t => t.Replace("\"version\": \"1.0\"", "\"version\": \"1.5\"")));
+		// A device in French, whose locale reads numbers with a decimal comma.
+		System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("fr-FR");
 		Inicio.CrearEscena();
 		string escena = Application.loadedLevelName;
 		Host.Frames(30);
@@ -450,6 +452,7 @@ public class ShopsAndAlertsTests
 		Assert.Equal(mensaje, p.msg.text);
 		Assert.Equal(monedas, GameManager.monedas);
 		Assert.Equal(patrocinios, GameManager.patrocinios);
+		if (respuesta == "YES") Assert.Equal(new[] { monedas, patrocinios }, new[] { PlayerPrefs.GetInt("Monedas"), PlayerPrefs.GetInt("Patrocinios") });
 		Assert.Equal(respuesta == "YES", !p.gameObject.activeSelf && menu.enabled);
 		Assert.Equal(codigo == "", p.Acp.activeSelf);
 

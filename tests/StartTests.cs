@@ -114,11 +114,18 @@ public class StartTests
 		PlayerPrefs.SetInt("Tutorial", 3);
 
 		Assert.Equal("Entrada", Arrancar());
-		Assert.Equal(4, PlayerPrefs.GetInt("Version_niveles"));
 		Assert.Equal(nuevo, PlayerPrefs.GetString("VERSION_Niveles_JSON_TorneoIvanovich"));
-		// A file the server lacks keeps the bundled one.
+		// The files the server lacks failed: no version is stored, so the next start tries again.
 		Assert.False(PlayerPrefs.HasKey("VERSION_Niveles_JSON_GiraAsiatica"));
+		Assert.False(PlayerPrefs.HasKey("Version_niveles"));
 
+		// A start that finds every file stores the version, and the screens read the files.
+		foreach (string n in Inicio.TorneosNombres.Append("coches")) File.WriteAllText(Path.Combine(dir, n + ".json"), nuevo);
+		TestHost.Reset(dir);
+		PlayerPrefs.SetInt("Tutorial", 3);
+		Arrancar();
+		Assert.Equal(4, PlayerPrefs.GetInt("Version_niveles"));
+		Directory.Delete(dir, true);
 		LoadParameters lp = TestHost.Torneos();
 		Host.Frame();
 		Assert.Equal(1, LoadParameters.numStages);
@@ -126,7 +133,6 @@ public class StartTests
 		Assert.Equal("$900 ", GameObject.Find("Stage_1/Parrilla/Canvas/TextPremio1").GetComponent<Text>().text);
 		Assert.Equal("7", lp.numLaps.text);
 		Assert.Equal("0,0", PlayerPrefs.GetString("Campeonato_1"));
-		Directory.Delete(dir, true);
 
 		// A later app bundles level version 5: the downloaded files are stale and go.
 		string guardado = PlayerPrefs.GetString("VERSION_Niveles_JSON_TorneoIvanovich");

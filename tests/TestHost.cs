@@ -59,6 +59,7 @@ public static class TestHost
 			campo.Key.SetValue(null, Copy(campo.Value));
 		}
 		Host.ServerFolder = serverFolder;
+		System.Globalization.CultureInfo.CurrentCulture = System.Globalization.CultureInfo.InvariantCulture;
 	}
 
 	/// <summary>The server stand-in's folder, stubs/server, as copied next to the tests.</summary>
