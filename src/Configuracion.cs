@@ -140,6 +140,7 @@ public class Configuracion : MonoBehaviour
 				 * unity com la calidad "PRO" basado en el nivel de shader minimo que 
 				 * tenga, entonces se hacen los siguentes calculos, pero sino se 
 				 * queda la calidad "NORMAL" */
+				quality = NORMAL;
 				
 				if(SystemInfo.graphicsShaderLevel >= 30)
 				{

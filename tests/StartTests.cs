@@ -278,7 +278,7 @@ public class StartTests
 	[InlineData("Otro", 30, 4, 128, 3)]
 	[InlineData("Otro", 30, 4, 100, 1)]
 	[InlineData("Otro", 30, 2, 256, 1)]
-	[InlineData("Otro", 30, 2, 128, 0)]
+	[InlineData("Otro", 30, 2, 128, 1)]
 	[InlineData("Otro", 20, 8, 1024, 1)]
 	public void Calidad_SegunElDispositivo(string modelo, int shader, int nucleos, int memoria, int calidad)
 	{
