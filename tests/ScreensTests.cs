@@ -54,7 +54,7 @@ public class ScreensTests
 	[Theory]
 	[InlineData(SystemLanguage.English, "Credits")]
 	[InlineData(SystemLanguage.Spanish, "Créditos")]
-	public void Trabajo9_Creditos_TituloYAlCerrarVuelveALaConfiguracion(SystemLanguage idioma, string titulo)
+	public void Creditos_TituloYAlCerrarVuelveALaConfiguracion(SystemLanguage idioma, string titulo)
 	{
 		Application.systemLanguage = idioma;
 		TestHost.MenuComun();
@@ -71,7 +71,7 @@ public class ScreensTests
 	}
 
 	[Fact]
-	public void Trabajo10_Campeonatos_ListadosElegidosConLasFlechasYEntrados()
+	public void Campeonatos_ListadosElegidosConLasFlechasYEntrados()
 	{
 		LoadCampeonatos l = TestHost.Campeonatos();
 		Host.Frame();
@@ -170,7 +170,7 @@ public class ScreensTests
 	}
 
 	[Fact]
-	public void Trabajo11_EtapasMostradas_LuegoJugarFijaLaCarreraYFundeALaSeleccionDeCoches()
+	public void EtapasMostradas_LuegoJugarFijaLaCarreraYFundeALaSeleccionDeCoches()
 	{
 		TestHost.Torneos();
 		Host.Frame();
@@ -270,7 +270,7 @@ public class ScreensTests
 	}
 
 	[Fact]
-	public void Trabajo22_TextosParpadeanSeDesvanecenYLeenElIdioma()
+	public void TextosParpadeanSeDesvanecenYLeenElIdioma()
 	{
 		TestHost.MenuComun();
 		Text blink = TestHost.Text("Blink");
@@ -308,7 +308,7 @@ public class ScreensTests
 	}
 
 	[Fact]
-	public void Trabajo22_BotonesMuestranImagenesDePulsadoYDeEstado_YElClicSigueAlSonido()
+	public void BotonesMuestranImagenesDePulsadoYDeEstado_YElClicSigueAlSonido()
 	{
 		Image on = TestHost.Make<Image>("Boton/On"), off = TestHost.Make<Image>("Boton/Off");
 		newUI_RepeatButton b = TestHost.Make<newUI_RepeatButton>("Boton", x => { x.imagenON = on; x.imagenOFF = off; });
@@ -345,7 +345,7 @@ public class ScreensTests
 	[InlineData(1440, 1000, 0.28f)]
 	[InlineData(1280, 720, 0f)]
 	[InlineData(1500, 1000, 0f)]
-	public void Trabajo22_VistaPreviaDelCircuitoSeMueveSegunLaFormaDeLaPantalla(int ancho, int alto, float x)
+	public void VistaPreviaDelCircuitoSeMueveSegunLaFormaDeLaPantalla(int ancho, int alto, float x)
 	{
 		Screen.width = ancho;
 		Screen.height = alto;
@@ -355,7 +355,7 @@ public class ScreensTests
 	}
 
 	[Fact]
-	public void Trabajo22_MandosAnimacionYBloqueDeHielo()
+	public void MandosAnimacionYBloqueDeHielo()
 	{
 		IOSSticks pads = TestHost.Make<IOSSticks>("Pads");
 		Animation anim = TestHost.Make<Animation>("Anim");
@@ -377,7 +377,7 @@ public class ScreensTests
 	}
 
 	[Fact]
-	public void Trabajo22_EscudoCreceYMengua_BoomerangGiraYGolpea_CarasDelHieloSiguenALaCamara()
+	public void EscudoCreceYMengua_BoomerangGiraYGolpea_CarasDelHieloSiguenALaCamara()
 	{
 		shieldSpawn escudo = TestHost.Make<shieldSpawn>("Escudo", x =>
 		{

@@ -99,7 +99,7 @@ public class ShopsAndAlertsTests
 	[Theory]
 	[InlineData(true)]
 	[InlineData(false)]
-	public void Trabajo3_AlertaDeVersionNueva_RetieneElInicioHastaQueSeResponde(bool descargar)
+	public void AlertaDeVersionNueva_RetieneElInicioHastaQueSeResponde(bool descargar)
 	{
 		TestHost.Reset(TestHost.Servidor("getInfoAndroid2.php", t => t.Replace("\"version\": \"1.0\"", "\"version\": \"1.5\"")));
 		// A device in French, whose locale reads numbers with a decimal comma.
@@ -126,7 +126,7 @@ public class ShopsAndAlertsTests
 	[InlineData("FACEBOOK", "Alertas/Panel")]
 	[InlineData("TWITTER", "Alertas/Panel")]
 	[InlineData("RESET", "Alertas/Panel")]
-	public void Trabajo5_BotonesDeVentanaDeOpciones_AbrenSuVentanaSobreLasOpcionesOcultas(string boton, string ventana)
+	public void BotonesDeVentanaDeOpciones_AbrenSuVentanaSobreLasOpcionesOcultas(string boton, string ventana)
 	{
 		Opciones o = Opciones();
 		o.BotonConfiguracion(boton);
@@ -144,7 +144,7 @@ public class ShopsAndAlertsTests
 	[InlineData("RECORDS", "leaderboard")]
 	[InlineData("MASOPCIONES", "next")]
 	[InlineData("ATRAS", "")]
-	public void Trabajo5_OtrosBotonesDeOpciones(string boton, string resultado)
+	public void OtrosBotonesDeOpciones(string boton, string resultado)
 	{
 		Opciones o = Opciones();
 		o.containerOpciones.SetBool("next", boton == "ATRAS");
@@ -250,7 +250,7 @@ public class ShopsAndAlertsTests
 	[InlineData("LARGE", 15000)]
 	[InlineData("DELUXE", 40000)]
 	[InlineData("PREMIUM", 100000)]
-	public void Trabajo6_PaqueteDeMonedasCompradoPorLaTienda(string pack, int monedas)
+	public void PaqueteDeMonedasCompradoPorLaTienda(string pack, int monedas)
 	{
 		Canvas menu = TestHost.Make<Canvas>("Opciones");
 		menu.enabled = false;
@@ -280,7 +280,7 @@ public class ShopsAndAlertsTests
 	[InlineData("MINI", 8)]
 	[InlineData("FAVOURITE", 18)]
 	[InlineData("INFINITE", 10000000)]
-	public void Trabajo7_PaqueteDePatrociniosCompradoPorLaTienda_LuegoRestaurarDevuelveElInfinitoYCierra(string pack, int patrocinios)
+	public void PaqueteDePatrociniosCompradoPorLaTienda_LuegoRestaurarDevuelveElInfinitoYCierra(string pack, int patrocinios)
 	{
 		Canvas menu = TestHost.Make<Canvas>("Opciones");
 		menu.enabled = false;
@@ -438,7 +438,7 @@ public class ShopsAndAlertsTests
 	[InlineData("i1", "YES", "Aceptado.", 10, 10000000)]
 	[InlineData("j1", "YES", "Aceptado.", 510, 3)]
 	[InlineData("k1", "YES", "Aceptado.", 10, 3)]
-	public void Trabajo8_CodigoPromocional_PremioSegunLaPrimeraLetra_FormularioDeVueltaTras2Segundos(string codigo, string respuesta, string mensaje, int monedas, int patrocinios)
+	public void CodigoPromocional_PremioSegunLaPrimeraLetra_FormularioDeVueltaTras2Segundos(string codigo, string respuesta, string mensaje, int monedas, int patrocinios)
 	{
 		Limpiar(respuesta == null ? null : TestHost.Servidor("promocode.php", _ => respuesta));
 		Canvas menu = TestHost.Make<Canvas>("Opciones");
