@@ -57,7 +57,7 @@ public class CameraMainMenu : MonoBehaviour
 
 	private GameObject button;
 
-	private string str;
+	private string buttonPath;
 
 	private void Awake()
 	{
@@ -91,19 +91,19 @@ public class CameraMainMenu : MonoBehaviour
 		}
 		// Index of the nearest slot: x 9.2 with spacing 4.5 rounds to slot 2. Torneos show stages,
 		// every other level shows cups.
-		ShowStages(Mathf.RoundToInt(base.transform.position.x / distanceBetweenStages), (!levelIsTorneos) ? cups : stages);
+		ShowStages(Mathf.RoundToInt(transform.position.x / distanceBetweenStages), !levelIsTorneos ? cups : stages);
 		// Swipe velocity decays toward zero each frame, giving an eased glide after the finger
 		// lifts.
 		velocityX = Mathf.Lerp(velocityX, 0f, Time.deltaTime * (smoothTime / 2.5f));
-		base.transform.position += new Vector3(velocityX, 0f, 0f);
+		transform.position += new Vector3(velocityX, 0f, 0f);
 		// Clamp to the first and last slot so swiping cannot move past either end.
-		if (base.transform.position.x < 0f)
+		if (transform.position.x < 0f)
 		{
-			base.transform.position = new Vector3(0f, 0f, 0f);
+			transform.position = new Vector3(0f, 0f, 0f);
 		}
-		if (base.transform.position.x > (float)(numStages - 1) * distanceBetweenStages)
+		if (transform.position.x > (numStages - 1) * distanceBetweenStages)
 		{
-			base.transform.position = new Vector3((float)(numStages - 1) * distanceBetweenStages, 0f, 0f);
+			transform.position = new Vector3((numStages - 1) * distanceBetweenStages, 0f, 0f);
 		}
 		if (clickLeft)
 		{
@@ -121,20 +121,20 @@ public class CameraMainMenu : MonoBehaviour
 	private void ShowStages(int pos, List<GameObject> scenarios)
 	{
 		// Active window is pos ± stagesToShow, clamped to the list. The upper bound can equal
-		// Count, and the i <= num2 check stays within range only because the loop stops at Count.
-		int num = pos - stagesToShow;
-		int num2 = pos + stagesToShow;
-		if (num < 0)
+		// Count, and the i <= last check stays within range only because the loop stops at Count.
+		int first = pos - stagesToShow;
+		int last = pos + stagesToShow;
+		if (first < 0)
 		{
-			num = 0;
+			first = 0;
 		}
-		if (num2 > scenarios.Count)
+		if (last > scenarios.Count)
 		{
-			num2 = scenarios.Count;
+			last = scenarios.Count;
 		}
 		for (int i = 0; i < scenarios.Count; i++)
 		{
-			if (i >= num && i <= num2)
+			if (i >= first && i <= last)
 			{
 				if (levelIsTorneos)
 				{
@@ -176,7 +176,7 @@ public class CameraMainMenu : MonoBehaviour
 		// Clearing the flag first makes the placement run once per parameter load rather than
 		// every frame.
 		LoadParameters.parametersAreLoaded = false;
-		int num = 0;
+		int lastWithStars = 0;
 		if (levelIsTorneos && Configuracion.startGame)
 		{
 			Debug.Log("Situo la camara");
@@ -185,16 +185,16 @@ public class CameraMainMenu : MonoBehaviour
 			{
 				if (LoadParameters.numStars[i] > 0)
 				{
-					num = i;
+					lastWithStars = i;
 				}
 			}
-			Debug.Log("LastWithStars: " + num);
+			Debug.Log("LastWithStars: " + lastWithStars);
 			// No stars anywhere: start at the first stage.
-			if (num == 0 && LoadParameters.numStars[0] == 0)
+			if (lastWithStars == 0 && LoadParameters.numStars[0] == 0)
 			{
-				base.transform.position = new Vector3(0f, 0f, 0f);
+				transform.position = new Vector3(0f, 0f, 0f);
 			}
-			else if (num == LoadParameters.numStages - 1)
+			else if (lastWithStars == LoadParameters.numStages - 1)
 			{
 				// The last stage has stars, so jump to the first stage with none. If none is
 				// empty, the camera stays at the origin.
@@ -202,31 +202,31 @@ public class CameraMainMenu : MonoBehaviour
 				{
 					if (LoadParameters.numStars[j] == 0)
 					{
-						base.transform.position = new Vector3((float)j * distanceBetweenStages, 0f, 0f);
+						transform.position = new Vector3(j * distanceBetweenStages, 0f, 0f);
 						break;
 					}
-					base.transform.position = new Vector3(0f, 0f, 0f);
+					transform.position = new Vector3(0f, 0f, 0f);
 				}
 			}
 			else
 			{
-				base.transform.position = new Vector3((float)(num + 1) * distanceBetweenStages, 0f, 0f);
+				transform.position = new Vector3((lastWithStars + 1) * distanceBetweenStages, 0f, 0f);
 			}
 		}
 		else
 		{
 			// Every other case restores the position stored in GameManager.
-			base.transform.position = new Vector3((float)GameManager.posCamaraActualTorneo * distanceBetweenStages, 0f, 0f);
+			transform.position = new Vector3(GameManager.posCamaraActualTorneo * distanceBetweenStages, 0f, 0f);
 		}
 	}
 
 	private void MoveCamera()
 	{
 		// Horizontal motion is inverted, so dragging left moves the camera right, as in a swipe.
-		velocityX += xSpeed * (0f - Input.GetAxis("Mouse X"));
+		velocityX += xSpeed * -Input.GetAxis("Mouse X");
 		if (levelIsTorneos)
 		{
-			canvasObject.GetComponent<Animator>().SetBool("showCanvas", value: false);
+			canvasObject.GetComponent<Animator>().SetBool("showCanvas", false);
 		}
 	}
 
@@ -234,11 +234,11 @@ public class CameraMainMenu : MonoBehaviour
 	{
 		// Nearest slot position: x 5.0 with spacing 4.5 gives 4.5. Moves at most 0.25 units per
 		// frame.
-		float num = (float)Mathf.RoundToInt(base.transform.position.x / distanceBetweenStages) * distanceBetweenStages;
-		base.transform.position = Vector3.MoveTowards(base.transform.position, new Vector3(num, 0f, 0f), 0.25f);
+		float nearestSlotX = Mathf.RoundToInt(transform.position.x / distanceBetweenStages) * distanceBetweenStages;
+		transform.position = Vector3.MoveTowards(transform.position, new Vector3(nearestSlotX, 0f, 0f), 0.25f);
 		// Exact equality holds only after MoveTowards reaches the target. Until then, selection
 		// and UI updates are skipped.
-		if (!(base.transform.position == new Vector3(num, 0f, 0f)))
+		if (transform.position != new Vector3(nearestSlotX, 0f, 0f))
 		{
 			return;
 		}
@@ -246,20 +246,20 @@ public class CameraMainMenu : MonoBehaviour
 		{
 			// Once settled, the slot becomes the selected stage and its parameters are written.
 			// This repeats every frame while the camera rests.
-			LoadParameters.numStage = (int)(num / distanceBetweenStages);
+			LoadParameters.numStage = (int)(nearestSlotX / distanceBetweenStages);
 			LoadParameters.LoadParametersScript.WriteParameters(LoadParameters.numStage);
-			canvasObject.GetComponent<Animator>().SetBool("showCanvas", value: true);
+			canvasObject.GetComponent<Animator>().SetBool("showCanvas", true);
 			canvasObject.GetComponent<Animator>().speed = speedAnimation;
 			// Stage objects are named from 1, so the index is offset by one.
-			str = "Stage_" + (LoadParameters.numStage + 1) + "/Parrilla/Terrain/Frontal/Button";
-			button = GameObject.Find(str);
-			button.GetComponent<Animator>().SetBool("buttonOut", value: true);
-			button.GetComponent<Animator>().SetBool("posIni", value: false);
+			buttonPath = "Stage_" + (LoadParameters.numStage + 1) + "/Parrilla/Terrain/Frontal/Button";
+			button = GameObject.Find(buttonPath);
+			button.GetComponent<Animator>().SetBool("buttonOut", true);
+			button.GetComponent<Animator>().SetBool("posIni", false);
 			ShowStages(LoadParameters.numStage, stages);
 		}
 		if (levelIsCampeonatos)
 		{
-			LoadCampeonatos.numChampionship = (int)(num / distanceBetweenStages);
+			LoadCampeonatos.numChampionship = (int)(nearestSlotX / distanceBetweenStages);
 		}
 	}
 
@@ -269,18 +269,18 @@ public class CameraMainMenu : MonoBehaviour
 		{
 			// Already at the last stage: snap to the current stage and end the move instead of
 			// going further.
-			if (base.transform.position == new Vector3(distanceBetweenStages * (float)(LoadParameters.numStages - 1), 0f, 0f))
+			if (transform.position == new Vector3(distanceBetweenStages * (LoadParameters.numStages - 1), 0f, 0f))
 			{
-				base.transform.position = new Vector3(distanceBetweenStages * (float)LoadParameters.numStage, 0f, 0f);
+				transform.position = new Vector3(distanceBetweenStages * LoadParameters.numStage, 0f, 0f);
 				clickLeft = false;
 			}
 			else
 			{
-				canvasObject.GetComponent<Animator>().SetBool("showCanvas", value: false);
+				canvasObject.GetComponent<Animator>().SetBool("showCanvas", false);
 				// Steps 0.55 per frame toward the next slot. The flag clears only on arrival, so
 				// the move continues across frames.
-				base.transform.position = Vector3.MoveTowards(base.transform.position, new Vector3(distanceBetweenStages * (float)(LoadParameters.numStage + 1), 0f, 0f), 0.55f);
-				if (base.transform.position == new Vector3(distanceBetweenStages * (float)(LoadParameters.numStage + 1), 0f, 0f))
+				transform.position = Vector3.MoveTowards(transform.position, new Vector3(distanceBetweenStages * (LoadParameters.numStage + 1), 0f, 0f), TIME_CHANGE_LEFT_RIGHT);
+				if (transform.position == new Vector3(distanceBetweenStages * (LoadParameters.numStage + 1), 0f, 0f))
 				{
 					clickLeft = false;
 				}
@@ -288,15 +288,15 @@ public class CameraMainMenu : MonoBehaviour
 		}
 		if (levelIsCampeonatos)
 		{
-			if (base.transform.position == new Vector3(distanceBetweenStages * (float)(LoadCampeonatos.numChampionships - 1), 0f, 0f))
+			if (transform.position == new Vector3(distanceBetweenStages * (LoadCampeonatos.numChampionships - 1), 0f, 0f))
 			{
-				base.transform.position = new Vector3(distanceBetweenStages * (float)LoadCampeonatos.numChampionship, 0f, 0f);
+				transform.position = new Vector3(distanceBetweenStages * LoadCampeonatos.numChampionship, 0f, 0f);
 				clickLeft = false;
 			}
 			else
 			{
-				base.transform.position = Vector3.MoveTowards(base.transform.position, new Vector3(distanceBetweenStages * (float)(LoadCampeonatos.numChampionship + 1), 0f, 0f), 0.55f);
-				if (base.transform.position == new Vector3(distanceBetweenStages * (float)(LoadCampeonatos.numChampionship + 1), 0f, 0f))
+				transform.position = Vector3.MoveTowards(transform.position, new Vector3(distanceBetweenStages * (LoadCampeonatos.numChampionship + 1), 0f, 0f), TIME_CHANGE_LEFT_RIGHT);
+				if (transform.position == new Vector3(distanceBetweenStages * (LoadCampeonatos.numChampionship + 1), 0f, 0f))
 				{
 					clickLeft = false;
 				}
@@ -307,26 +307,26 @@ public class CameraMainMenu : MonoBehaviour
 	private void MovePrevious()
 	{
 		// At the origin there is no previous slot, so the request is cancelled.
-		if (base.transform.position == new Vector3(0f, 0f, 0f))
+		if (transform.position == new Vector3(0f, 0f, 0f))
 		{
-			base.transform.position = new Vector3(0f, 0f, 0f);
+			transform.position = new Vector3(0f, 0f, 0f);
 			clickRight = false;
 		}
 		else
 		{
 			if (levelIsTorneos)
 			{
-				canvasObject.GetComponent<Animator>().SetBool("showCanvas", value: false);
-				base.transform.position = Vector3.MoveTowards(base.transform.position, new Vector3(distanceBetweenStages * (float)(LoadParameters.numStage - 1), 0f, 0f), 0.55f);
-				if (base.transform.position == new Vector3(distanceBetweenStages * (float)(LoadParameters.numStage - 1), 0f, 0f))
+				canvasObject.GetComponent<Animator>().SetBool("showCanvas", false);
+				transform.position = Vector3.MoveTowards(transform.position, new Vector3(distanceBetweenStages * (LoadParameters.numStage - 1), 0f, 0f), TIME_CHANGE_LEFT_RIGHT);
+				if (transform.position == new Vector3(distanceBetweenStages * (LoadParameters.numStage - 1), 0f, 0f))
 				{
 					clickRight = false;
 				}
 			}
 			if (levelIsCampeonatos)
 			{
-				base.transform.position = Vector3.MoveTowards(base.transform.position, new Vector3(distanceBetweenStages * (float)(LoadCampeonatos.numChampionship - 1), 0f, 0f), 0.55f);
-				if (base.transform.position == new Vector3(distanceBetweenStages * (float)(LoadCampeonatos.numChampionship - 1), 0f, 0f))
+				transform.position = Vector3.MoveTowards(transform.position, new Vector3(distanceBetweenStages * (LoadCampeonatos.numChampionship - 1), 0f, 0f), TIME_CHANGE_LEFT_RIGHT);
+				if (transform.position == new Vector3(distanceBetweenStages * (LoadCampeonatos.numChampionship - 1), 0f, 0f))
 				{
 					clickRight = false;
 				}

@@ -25,7 +25,7 @@ public class DragCamera : MonoBehaviour
 		if (Input.touchCount == 1 && Input.GetTouch(0).phase == TouchPhase.Moved && !enBoton)
 		{
 			// Inverted as in a swipe: dragging left moves the camera right.
-			velocityX += xSpeed * (0f - Input.GetAxis("Mouse X"));
+			velocityX += xSpeed * -Input.GetAxis("Mouse X");
 		}
 		velocityX = Mathf.Lerp(velocityX, 0f, Time.deltaTime * (smoothTime / 2.5f));
 		float x = Mathf.Clamp(transform.position.x + velocityX, limiteIzquierda, limiteDerecha);
