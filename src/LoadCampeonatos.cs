@@ -39,20 +39,19 @@ public class LoadCampeonatos : MonoBehaviour
 	private void Start()
 	{
 		navigator = GameObject.Find("Navigator");
-		LoadJASONParameters();
+		LoadJSONParameters();
 	}
 
-	private void LoadJASONParameters()
+	private void LoadJSONParameters()
 	{
-		TextAsset textAsset = new TextAsset();
-		textAsset = Resources.Load("NivelesCampeonatos") as TextAsset;
+		TextAsset textAsset = Resources.Load("NivelesCampeonatos") as TextAsset;
 		// A stored version key means updated JSON has been downloaded, and that text is used in
 		// place of the bundled resource.
-		string aJSON = ((!PlayerPrefs.HasKey("VERSION_Niveles_JSON_NivelesCampeonatos")) ? textAsset.ToString() : StartGame.VERSION_Niveles_JSON_NivelesCampeonatos);
-		JSONNode jSONNode = JSON.Parse(aJSON);
+		string jsonText = !PlayerPrefs.HasKey("VERSION_Niveles_JSON_NivelesCampeonatos") ? textAsset.ToString() : StartGame.VERSION_Niveles_JSON_NivelesCampeonatos;
+		JSONNode N = JSON.Parse(jsonText);
 		// Top-level node count sets how many championships and slots exist. The torneo array needs
 		// at least this many entries.
-		numChampionships = jSONNode.Count;
+		numChampionships = N.Count;
 		numBloqueo = new List<int>();
 		// NivelDesbloqueado is a comma list, one unlock level per championship.
 		if (PlayerPrefs.HasKey("NivelDesbloqueado"))
@@ -64,18 +63,18 @@ public class LoadCampeonatos : MonoBehaviour
 			CreateBlockedLevels();
 		}
 		Debug.Log("NumBloqueo: " + PlayerPrefs.GetString("NivelDesbloqueado"));
-		LoadScene(jSONNode);
+		LoadScene(N);
 	}
 
 	private void LoadBlockedLevels()
 	{
-		string @string = PlayerPrefs.GetString("NivelDesbloqueado");
-		string[] array = @string.Split(',');
+		string cadenaBloqueo = PlayerPrefs.GetString("NivelDesbloqueado");
+		string[] niveles = cadenaBloqueo.Split(',');
 		for (int i = 0; i < numChampionships; i++)
 		{
 			// Missing entries count as 0, so a shorter saved list still works when championships
 			// are added. Non-numeric entries make int.Parse throw.
-			numBloqueo.Add((i < array.Length) ? int.Parse(array[i]) : 0);
+			numBloqueo.Add(i < niveles.Length ? int.Parse(niveles[i]) : 0);
 		}
 	}
 
@@ -104,25 +103,24 @@ public class LoadCampeonatos : MonoBehaviour
 			datosCampeonato.Add(new Campeonato(N[i]["campeonato"].AsInt, N[i]["nombreCampeonato"].Value, N[i]["estrellas"].AsInt, N[i]["desbloqueadoConCampeonato"].AsInt));
 			CreateStage(torneo[i].cup, i);
 		}
-		navigator.SetActive(value: true);
+		navigator.SetActive(true);
 		GameManager.estrellas = GameManager.numeroEstrellasTotales;
 		ActualizaMenuSuperior.ActualizaMenuSuperiorScript.Actualiza_Datos();
 	}
 
 	private void CreateStage(GameObject prefabStage, int n)
 	{
-		GameObject gameObject = Object.Instantiate(prefabStage, base.transform.position, base.transform.rotation) as GameObject;
-		gameObject.name = "Stage_" + datosCampeonato[n].numCampeonato.ToString("0");
+		GameObject newStage = Instantiate(prefabStage, transform.position, transform.rotation) as GameObject;
+		newStage.name = "Stage_" + datosCampeonato[n].numCampeonato.ToString("0");
 		// Each stage is offset by its index times the camera slot spacing, so stage n lines up
 		// with camera slot n.
-		gameObject.transform.position = new Vector3(gameObject.transform.position.x + CameraMainMenu.CameraMainMenuScript.distanceBetweenStages * (float)n, prefabStage.transform.position.y, prefabStage.transform.position.z);
-		gameObject.transform.Find("Canvas/TextNombreTorneo").GetComponent<Text>().text = IdiomaManager.Idioma[datosCampeonato[n].nombreCampeonato];
+		newStage.transform.position = new Vector3(newStage.transform.position.x + CameraMainMenu.CameraMainMenuScript.distanceBetweenStages * n, prefabStage.transform.position.y, prefabStage.transform.position.z);
+		newStage.transform.Find("Canvas/TextNombreTorneo").GetComponent<Text>().text = IdiomaManager.Idioma[datosCampeonato[n].nombreCampeonato];
 		// Stars available are three per circuit in this championship's JSON.
-		gameObject.transform.Find("Canvas/TextEstrellas").GetComponent<Text>().text = MenuEntrada.MenuEntradaScript.CheckNumberOfStars(n) + "}/ " + MenuEntrada.MenuEntradaScript.NumCircuits(torneo[n].JSON_Torneos) * 3 + "}";
-		GameObject gameObject2 = gameObject.transform.Find("cup").gameObject;
+		newStage.transform.Find("Canvas/TextEstrellas").GetComponent<Text>().text = MenuEntrada.MenuEntradaScript.CheckNumberOfStars(n) + "}/ " + MenuEntrada.MenuEntradaScript.NumCircuits(torneo[n].JSON_Torneos) * 3 + "}";
 		// Cup order in the list follows championship order, which ShowStages depends on for its
 		// indices.
-		CameraMainMenu.cups.Add(gameObject2);
+		CameraMainMenu.cups.Add(newStage.transform.Find("cup").gameObject);
 	}
 
 	public void GoTorneo()
@@ -139,14 +137,14 @@ public class LoadCampeonatos : MonoBehaviour
 				FadeScenes.FadeScenesscript.fadein("TORNEO");
 				return;
 			}
-			string text = string.Format(IdiomaManager.Idioma["Campeonato_Estrellas"], datosCampeonato[numChampionship].estrellas);
-			AlertEventos.Alerta("Campeonato_Bloqueado", text, alertaSi: false, string.Empty, "Aceptar", "CerrarVentana");
+			string txt = string.Format(IdiomaManager.Idioma["Campeonato_Estrellas"], datosCampeonato[numChampionship].estrellas);
+			AlertEventos.Alerta("Campeonato_Bloqueado", txt, false, string.Empty, "Aceptar", "CerrarVentana");
 			navigator.GetComponent<CameraMainMenu>().enabled = true;
 		}
 		else
 		{
-			string text2 = string.Format(IdiomaManager.Idioma["Campeonato_Campeonato"], datosCampeonato[numChampionship].desbloqueadoConCampeonato);
-			AlertEventos.Alerta("Campeonato_Bloqueado", text2, alertaSi: false, string.Empty, "Aceptar", "CerrarVentana");
+			string txt = string.Format(IdiomaManager.Idioma["Campeonato_Campeonato"], datosCampeonato[numChampionship].desbloqueadoConCampeonato);
+			AlertEventos.Alerta("Campeonato_Bloqueado", txt, false, string.Empty, "Aceptar", "CerrarVentana");
 			navigator.GetComponent<CameraMainMenu>().enabled = true;
 		}
 	}
