@@ -65,13 +65,12 @@ public class LoadParameters : MonoBehaviour {
 		navigator.GetComponent<CameraMainMenu>().enabled = true;
 		Time.timeScale = 1;
 
-		LoadJASONParameters ();
+		LoadJSONParameters ();
 	}
 	
-	void LoadJASONParameters () {
-		TextAsset textJson = new TextAsset();
+	void LoadJSONParameters () {
 		// Bundled JSON for the chosen championship, used whenever no downloaded version applies.
-		textJson = LoadCampeonatos.LoadCampeonatosScript.torneo[LoadCampeonatos.numChampionship].JSON_Torneos;
+		TextAsset textJson = LoadCampeonatos.LoadCampeonatosScript.torneo[LoadCampeonatos.numChampionship].JSON_Torneos;
 
 		string jsonText = string.Empty;
 
@@ -134,7 +133,7 @@ public class LoadParameters : MonoBehaviour {
 		string nombreCampeonato = "Campeonato_" + (campeonato).ToString();
 
 		// The reset flag wipes this championship's saved stars and times and the stored navigator
-		// position, so CreateStartsRecords runs next.
+		// position, so CreateStarsRecords runs next.
 		if (GetSetPlayerPrefs._resetStarsRecords) {
 			PlayerPrefs.DeleteKey (nombreCampeonato);
 			PlayerPrefs.DeleteKey ("PosNavegadorTorneos");
@@ -142,11 +141,11 @@ public class LoadParameters : MonoBehaviour {
 
 		if (PlayerPrefs.HasKey (nombreCampeonato)) 
 		{
-			LoadStartsRecords(nombreCampeonato);
+			LoadStarsRecords(nombreCampeonato);
 		}
 		else 
 		{
-			CreateStartsRecords(nombreCampeonato);
+			CreateStarsRecords(nombreCampeonato);
 		}
 		
 		LoadScene (N);
@@ -156,7 +155,7 @@ public class LoadParameters : MonoBehaviour {
 	/// The save format is "stars,time" pairs in stage order, e.g. "3,71.5,1,0" is stage 0 with 3
 	/// stars and 71.5, and stage 1 with 1 star and 0.
 	/// </summary>
-	void LoadStartsRecords (string nombreCampeonato) {
+	void LoadStarsRecords (string nombreCampeonato) {
 		string lote = PlayerPrefs.GetString(nombreCampeonato);
 
 		string[] starsAndRecords = lote.Split(',');
@@ -174,7 +173,7 @@ public class LoadParameters : MonoBehaviour {
 		GameManager.estrellas = numeroEstrellasTorneo;
 	}
 
-	void CreateStartsRecords (string nombreCampeonato) {
+	void CreateStarsRecords (string nombreCampeonato) {
 		
 		// Writes one "0,0" pair per stage, e.g. 3 stages gives "0,0,0,0,0,0", and then reads it
 		// back through the normal loader.
@@ -184,7 +183,7 @@ public class LoadParameters : MonoBehaviour {
 		
 		PlayerPrefs.SetString(nombreCampeonato, lote);
 		
-		LoadStartsRecords (nombreCampeonato);
+		LoadStarsRecords (nombreCampeonato);
 	}
 	
 	void LoadScene (JSONNode N) {

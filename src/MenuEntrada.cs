@@ -133,9 +133,6 @@ public class MenuEntrada : MonoBehaviour {
     /// of the championship index.
     /// </summary>
     public int NumCircuits (TextAsset textAsset) {
-		TextAsset textJson = new TextAsset();
-		textJson = textAsset;
-
 		string jsonText = string.Empty;
 
 		if(PlayerPrefs.HasKey ("Version_niveles"))
@@ -166,12 +163,12 @@ public class MenuEntrada : MonoBehaviour {
 			}
 			else
 			{
-				jsonText = textJson.ToString ();
+				jsonText = textAsset.ToString ();
 			}
 		}
 		else
 		{
-			jsonText = textJson.ToString ();
+			jsonText = textAsset.ToString ();
 		}
 
 		JSONNode N = JSON.Parse (jsonText);

@@ -105,7 +105,7 @@ public class RaceManager : MonoBehaviour {
 		private Text Music_txt;
 
 		int numStars;
-		int numActualStart;
+		int numActualStars;
 		int numTotalStars;
 		int numStarsToSave;
 		
@@ -904,9 +904,9 @@ public class RaceManager : MonoBehaviour {
 	/// </summary>
 	int NumStarsToSave(int stars){
 		
-		numActualStart = GameManager.estrellas;
+		numActualStars = GameManager.estrellas;
 		numTotalStars = GameManager.estrellas + numStars - stars;
-		numStarsToSave =  numTotalStars - numActualStart;
+		numStarsToSave =  numTotalStars - numActualStars;
 		return numStarsToSave;
 	}
 	

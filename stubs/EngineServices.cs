@@ -34,7 +34,6 @@ namespace UnityEngine
 	public class TextAsset : Object
 	{
 		string content = "";
-		public TextAsset() { }
 		public TextAsset(string text) { content = text ?? ""; }
 		public string text { get { return content; } }
 		public override string ToString() { return content; }
