@@ -10,6 +10,6 @@ public class BlinkText : MonoBehaviour
 	{
 		// Alpha is rounded to 0 or 1, so the text blinks on and off instead of fading; unscaled
 		// time keeps it blinking while the game is paused.
-		base.gameObject.GetComponent<Text>().color = new Color(base.gameObject.GetComponent<Text>().color.r, base.gameObject.GetComponent<Text>().color.g, base.gameObject.GetComponent<Text>().color.b, Mathf.Round(Mathf.PingPong(Time.unscaledTime * linkSpeed, 1f)));
+		GetComponent<Text>().color = new Color(GetComponent<Text>().color.r, GetComponent<Text>().color.g, GetComponent<Text>().color.b, Mathf.Round(Mathf.PingPong(Time.unscaledTime * linkSpeed, 1f)));
 	}
 }
