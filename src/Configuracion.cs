@@ -150,17 +150,17 @@ public class Configuracion : MonoBehaviour
 						// Both branches give 3, so any GPU memory of 128 MB or more means GREAT.
 						if (SystemInfo.graphicsMemorySize >= 175)
 						{
-							quality = 3;
+							quality = GREAT;
 							
 						}
 						else if (SystemInfo.graphicsMemorySize >= 128)
 						{
-							quality = 3;
+							quality = GREAT;
 							
 						}
 						else {
 							
-							quality = 1;
+							quality = NORMAL;
 						}
 						
 						
@@ -170,7 +170,7 @@ public class Configuracion : MonoBehaviour
 						//2 cors > 1 Ghz
 						if (SystemInfo.graphicsMemorySize >= 256)
 						{
-							quality = 1;
+							quality = NORMAL;
 							
 						}
 					}
@@ -181,7 +181,7 @@ public class Configuracion : MonoBehaviour
 
 					
 					
-					quality = 1;
+					quality = NORMAL;
 					
 				}
 				
@@ -189,7 +189,7 @@ public class Configuracion : MonoBehaviour
         }
 		
 		// Only the lowest level swaps shaders. Higher levels leave the materials untouched.
-		if (quality == 0)
+		if (quality == LOW)
 		{
 			//cambio el shader y mas abajo modifico el color color new uity colol) tengo q hacerlo ipor cada color q tenogan en mi escena, que muelestia
 			ChangeShaders();
@@ -202,7 +202,7 @@ public class Configuracion : MonoBehaviour
 	
 	public void SetShaders()
 	{
-		if (quality == 0)
+		if (quality == LOW)
 		{
 			ChangeShaders();
 		}

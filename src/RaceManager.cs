@@ -848,7 +848,7 @@ public class RaceManager : MonoBehaviour {
 				// The coin balance is captured before ShowStar starts changing
 				// GameManager.monedas, so saving and leaving the scene use the correct final
 				// amount even if the animation has not finished.
-				gameManagerMonedasAux = (int) (monedasInicialesAntesDeFinalizarCarrera + monedasToSave);
+				gameManagerMonedasAux = monedasInicialesAntesDeFinalizarCarrera + monedasToSave;
 			
 				GrabarDatosFinCarrera();
 		}
@@ -884,7 +884,7 @@ public class RaceManager : MonoBehaviour {
 		// remainder (1000 - 960 = 40), and nFin puts it back once the loop ends. If the last frame
 		// took longer than 1.5 seconds, frameRate is 0 and the division throws.
 		int frameRate = (int)(1.5f / Time.deltaTime);
-		int intervalPremio = (int)(premio / frameRate);
+		int intervalPremio = premio / frameRate;
 		
 		for (int i=0;i<frameRate;i++){
 			yield return new WaitForSeconds(1.5f / frameRate);
@@ -944,10 +944,10 @@ public class RaceManager : MonoBehaviour {
 		
 		Debug.Log("LLAMA A FIN CARRERA");
 		GameManager.Resetear();
-		// Tournament races (enum value 0) return to the tournament screen and season races return
+		// Tournament races (Reto) return to the tournament screen and season races return
 		// to car selection. An interstitial ad then plays with a probability of porcentajeAnuncios
 		// out of 100.
-		if((int)GameManager.Tipo_carrera_actual ==0){
+		if(GameManager.Tipo_carrera_actual == GameManager.Tipos_Carrera.Reto){
 		FadeScenes.FadeScenesscript.fadein("TORNEO");
 		}else if(GameManager.Tipo_carrera_actual == GameManager.Tipos_Carrera.Temporada){
 			FadeScenes.FadeScenesscript.fadein ("SELECCION_COCHES");
