@@ -132,8 +132,7 @@ public class InAppManager : MonoBehaviourGUI
 		}
 
 		Cargando = true;
-		string sku = id;
-		GoogleIAB.purchaseProduct( sku );
+		GoogleIAB.purchaseProduct( id );
 	}
 	
 	private void Error_fin(string id){
@@ -192,8 +191,7 @@ public class InAppManager : MonoBehaviourGUI
 		if (!Products_cargados) {
 			Cargar_productos();
 		}
-		string sku = id;
-		GoogleIAB.purchaseProduct( sku );
+		GoogleIAB.purchaseProduct( id );
 	}
 	
 	public void Restore_purchases(){

@@ -346,16 +346,16 @@ public class Opciones : MonoBehaviour
 		{
 			// Case 0 baja
 			case 0:			
-				nombre_calidad = IdiomaManager.Idioma["Baja"].ToString();				
+				nombre_calidad = IdiomaManager.Idioma["Baja"];				
 				break;
 			case 1:			
-				nombre_calidad = IdiomaManager.Idioma["Normal"].ToString();				
+				nombre_calidad = IdiomaManager.Idioma["Normal"];				
 				break;
 			case 2:			
-				nombre_calidad = IdiomaManager.Idioma["Alta"].ToString();				
+				nombre_calidad = IdiomaManager.Idioma["Alta"];				
 				break;
 			case 3:			
-				nombre_calidad = IdiomaManager.Idioma["Ultra"].ToString();				
+				nombre_calidad = IdiomaManager.Idioma["Ultra"];				
 				break;
 			case 4:			
 				nombre_calidad = "Auto";				

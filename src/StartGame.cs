@@ -240,14 +240,14 @@ public class StartGame : MonoBehaviour {
 			Debug.Log (MenuEntrada.captituloURL);
 
 			// Comma-separated provider names are appended to the lists in server order.
-			string[] SA = N["sistemaAnuncios"].Value.ToString().Split(","[0]);
+			string[] SA = N["sistemaAnuncios"].Value.Split(","[0]);
 			
 			for(int a = 0;  a < SA.Length; a++)
 			{
 				AdsManager.Adslist.Add(SA[a]);
 			}
 			
-			string[] SV = N["sistemaVideos"].Value.ToString().Split(","[0]);
+			string[] SV = N["sistemaVideos"].Value.Split(","[0]);
 			
 			for(int b = 0;  b < SV.Length; b++)
 			{
@@ -258,9 +258,7 @@ public class StartGame : MonoBehaviour {
 			//----------Version app en revision, si no: version, y poner el texto de si marcar el boton, ver app store ---------->
 			//-----------------------------------------------------------------------------
 			
-			string Rvision = string.Empty;
-			
-			Rvision = N["inReview"].Value.ToString();
+			string Rvision = N["inReview"].Value;
 			
 			// Both flags become true whenever the server's inReview value differs from VERSION,
 			// and false when it matches.
@@ -277,9 +275,7 @@ public class StartGame : MonoBehaviour {
 			}
 			
 			
-			string JVersion = string.Empty;
-			
-			JVersion = N["version"].Value.ToString();
+			string JVersion = N["version"].Value;
 			
 			
 			// Version strings are compared as floats, so "1.10" counts as lower than "1.9".

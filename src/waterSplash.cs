@@ -20,7 +20,7 @@ public class waterSplash : MonoBehaviour {
 	void OnTriggerEnter(Collider other)
 	{
 	// The splash plays only while Sonido_Status is true, for any collider entering the trigger.
-	if(GameManager.Sonido_Status&& GameManager.Sonido_Status)
+	if(GameManager.Sonido_Status)
 	{
 		splashWater.Play();
 	}}
