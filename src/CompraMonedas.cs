@@ -270,12 +270,12 @@ public class CompraMonedas : MonoBehaviour
     /// <summary>
     /// Hides the shop and shows a busy panel. Only the FREE pack starts the 10-second timeout.
     /// </summary>
-    void Trabajando(string d)
+    void Trabajando(string tipoPack)
     {
 
         yo.SetActive(false);
         working.SetActive(true);
-        if (d == "FREE")
+        if (tipoPack == "FREE")
         {
             working.transform.Find("Text").GetComponent<Text>().text = IdiomaManager.Idioma["BuscandoVideo"];
             finTrabajoFlag = false;

@@ -220,11 +220,11 @@ public class CompraPatrocinios : MonoBehaviour
         CerrarVentana();
     }
 
-    void Trabajando(string d)
+    void Trabajando(string tipoPack)
     {
         yo.SetActive(false);
         working.SetActive(true);
-        if (d == "FREE")
+        if (tipoPack == "FREE")
         {
             working.transform.Find("Text").GetComponent<Text>().text = IdiomaManager.Idioma["BuscandoVideo"];
             finTrabajoFlag = false;

@@ -5,7 +5,7 @@ public class Tmp : MonoBehaviour {
 	/// <summary>
 	/// Sample price string used for the cleaning test.
 	/// </summary>
-	private string s = "0,99┬áÔé¼";
+	private string s = "0,99 €";
 	
 	// Use this for initialization
 	void Start () 

@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class tire : MonoBehaviour {
 
-	//SegÃºn el rebote, el angulo cambia
+	//Según el rebote, el angulo cambia
 	//dependiendo de la cantidad de rebotes que realice la rueda, es decir, un powerUp mas poderoso otorga mas rebotes
 
     //rebotes=cuantos rebotes realiza la rueda y angulo=que angulo gira cada vez que se rebote
