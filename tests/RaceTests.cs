@@ -7,8 +7,9 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// Jobs 13-17 and 19: the race scene built as its scene file holds it, the racing system's state set
-/// by the host, the physics messages sent as the engine would.
+/// The race, its results, power-ups, player controls, track surfaces and automatic quality: the
+/// race scene built as its scene file holds it, the racing system's state set by the host, the
+/// physics messages sent as the engine would.
 /// </summary>
 public class RaceTests
 {

@@ -5,9 +5,9 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// Jobs 9 (credits), 10 (championship selection), 11 (tournament stage selection), 22 (small UI
-/// pieces), and the rules they rest on: star counting, unlock checks, saved "stars,time" pairs,
-/// swipe and arrow clamping, Play's checks.
+/// Credits, championship selection, tournament stage selection and the small UI pieces, and the
+/// rules they rest on: star counting, unlock checks, saved "stars,time" pairs, swipe and arrow
+/// clamping, Play's checks.
 /// </summary>
 public class ScreensTests
 {

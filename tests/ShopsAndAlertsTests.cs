@@ -6,8 +6,8 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// Jobs 3 (new version alert), 5 (options), 6 (coin shop), 7 (sponsorship shop), 8 (promo code),
-/// and the alerts', shops' and ads' rules they rest on.
+/// The new version alert, options, the coin and sponsorship shops and the promo code, and the
+/// alerts', shops' and ads' rules they rest on.
 /// </summary>
 public class ShopsAndAlertsTests
 {

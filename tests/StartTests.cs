@@ -8,8 +8,8 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// Jobs 1 (start), 2 (level data update), 4 (main menu), 20 (scene fades), 21 (leaderboard), and the
-/// rules they rest on: quality by device, difficulty moves, race clock format, saved prefs, audio.
+/// The start, the level data update, the main menu, scene fades and the leaderboard, and the rules
+/// they rest on: quality by device, difficulty moves, race clock format, saved prefs, audio.
 /// </summary>
 public class StartTests
 {

@@ -5,8 +5,8 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// Jobs 12 (car selection) and 18 (tutorials), and the rules they rest on: the camera drag, the
-/// tutorial end screens, skipping the tutorial.
+/// Car selection and the tutorials, and the rules they rest on: the camera drag, the tutorial end
+/// screens, skipping the tutorial.
 /// </summary>
 public class TutorialAndCarSelectionTests
 {
