@@ -77,7 +77,7 @@ public class RaceTests
 		Host.Frames(150);
 	}
 
-	// ---------------------------------------------------------------- 13 race
+	// ---------------------------------------------------------------- race
 
 	[Fact]
 	public void Carrera_IntroToqueSemaforoMarcadorDireccionContrariaYAgua()
@@ -276,7 +276,7 @@ public class RaceTests
 		Assert.Equal(confirma ? 2 : 0, GameManager.Reintentos);
 	}
 
-	// ---------------------------------------------------------------- 14 race results
+	// ---------------------------------------------------------------- race results
 
 	[Fact]
 	public void Resultados_BanderaPremioGuardadoMarcadorYVueltaAlTorneo()
@@ -415,7 +415,7 @@ public class RaceTests
 		Assert.Equal(2, GameManager.Reintentos);
 	}
 
-	// ---------------------------------------------------------------- 15 power-ups
+	// ---------------------------------------------------------------- power-ups
 
 	[Fact]
 	public void PowerUp_CajaDaUnoQueSeDisparaConElBotonYTermina()
@@ -675,7 +675,7 @@ public class RaceTests
 		Assert.Equal(sonido, caja.powCogido.enabled);
 	}
 
-	// ---------------------------------------------------------------- 16 player controls
+	// ---------------------------------------------------------------- player controls
 
 	[Fact]
 	public void Controles_BotonesEnPantallaMuevenLasEntradasDelCoche()
@@ -718,7 +718,7 @@ public class RaceTests
 		Assert.False(cc.camaraExt.enabled || cc.camaraCasco.enabled);
 	}
 
-	// ---------------------------------------------------------------- 17 track surfaces
+	// ---------------------------------------------------------------- track surfaces
 
 	[Fact]
 	public void Superficies_SensorCespedLimitesAgua()
@@ -777,7 +777,7 @@ public class RaceTests
 		Assert.Equal(sonido, Suelo("Agua").GetComponent<waterSplash>().splashWater.isPlaying);
 	}
 
-	// ---------------------------------------------------------------- 19 automatic graphics quality
+	// ---------------------------------------------------------------- automatic graphics quality
 
 	[Fact]
 	public void CalidadAuto_EnCarreraBajaUnNivelSiVaLenta()

@@ -39,7 +39,7 @@ public class StartTests
 		Host.Frame();
 	}
 
-	// ---------------------------------------------------------------- 1 start
+	// ---------------------------------------------------------------- start
 
 	[Fact]
 	public void Inicio_PrimeraVez_PrefsIdiomaCalidadServidorYTutorial1()
@@ -102,7 +102,7 @@ public class StartTests
 		Assert.False(PlayerPrefs.HasKey("Version_niveles"));
 	}
 
-	// ---------------------------------------------------------------- 2 level data update
+	// ---------------------------------------------------------------- level data update
 
 	[Fact]
 	public void Niveles_DescargadosSeGuardanYLosLeeElTorneo_ObsoletosSeBorran()
@@ -149,7 +149,7 @@ public class StartTests
 		Assert.Equal(3, LoadParameters.numStages);
 	}
 
-	// ---------------------------------------------------------------- 4 main menu
+	// ---------------------------------------------------------------- main menu
 
 	[Fact]
 	public void MenuEntrada_TextosEstrellasCuentaAtrasYBotones()
@@ -198,7 +198,7 @@ public class StartTests
 		Assert.Equal("MainMenu_Campeonatos", Application.loadedLevelName);
 	}
 
-	// ---------------------------------------------------------------- 20 scene fades
+	// ---------------------------------------------------------------- scene fades
 
 	[Theory]
 	[InlineData("ENTRADA", "Entrada")]
@@ -245,7 +245,7 @@ public class StartTests
 		Assert.False(FadeScenes.FadeScenesscript.GetComponent<Animator>().GetBool("Fade"));
 	}
 
-	// ---------------------------------------------------------------- 21 leaderboard
+	// ---------------------------------------------------------------- leaderboard
 
 	[Fact]
 	public void Clasificacion_SoloConSesionIniciada()

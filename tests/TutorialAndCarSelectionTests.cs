@@ -38,7 +38,7 @@ public class TutorialAndCarSelectionTests
 
 	static GameObject Tuto(string p) => GameObject.Find("Logica_Juego/Canvas/Tutoriales").transform.Find(p).gameObject;
 
-	// ---------------------------------------------------------------- 12 car selection
+	// ---------------------------------------------------------------- car selection
 
 	[Fact]
 	public void SeleccionCoches_ElCocheTocadoCorreYLaTiendaPausaLaCamara()
@@ -126,7 +126,7 @@ public class TutorialAndCarSelectionTests
 		Assert.Equal(0f, X);
 	}
 
-	// ---------------------------------------------------------------- 18 tutorials
+	// ---------------------------------------------------------------- tutorials
 
 	[Fact]
 	public void Tutoriales_PrimeraPartida1a3YMenu_LaSiguienteVaDirectaAlMenu()
