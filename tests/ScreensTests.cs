@@ -312,20 +312,20 @@ public class ScreensTests
 	{
 		Image on = TestHost.Make<Image>("Boton/On"), off = TestHost.Make<Image>("Boton/Off");
 		newUI_RepeatButton b = TestHost.Make<newUI_RepeatButton>("Boton", x => { x.imagenON = on; x.imagenOFF = off; });
-		Image[] i = new[] { "OnP", "OnN", "OffP", "OffN" }.Select(n => TestHost.Make<Image>("Toggle/" + n)).ToArray();
+		Image[] imagenes = new[] { "OnP", "OnN", "OffP", "OffN" }.Select(n => TestHost.Make<Image>("Toggle/" + n)).ToArray();
 		newUI_RepeatToggleButton t = TestHost.Make<newUI_RepeatToggleButton>("Toggle", x =>
 		{
-			x.imagenON_pressed = i[0];
-			x.imagenON_NOTpressed = i[1];
-			x.imagenOFF_pressed = i[2];
-			x.imagenOFF_NOTpressed = i[3];
+			x.imagenON_pressed = imagenes[0];
+			x.imagenON_NOTpressed = imagenes[1];
+			x.imagenOFF_pressed = imagenes[2];
+			x.imagenOFF_NOTpressed = imagenes[3];
 		});
 		AudioSource click = TestHost.Make<AudioSource>("Click");
 		TestHost.Make<sonidoON_OFF>("Click", x => x.soundClick = click);
 		string Visto()
 		{
 			Host.Frame();
-			return (on.enabled ? "on" : "") + (off.enabled ? "off" : "") + "|" + string.Concat(i.Where(x => x.enabled).Select(x => x.name)) + "|" + click.mute;
+			return (on.enabled ? "on" : "") + (off.enabled ? "off" : "") + "|" + string.Concat(imagenes.Where(x => x.enabled).Select(x => x.name)) + "|" + click.mute;
 		}
 		Assert.Equal("off|OnN|False", Visto());
 		b.pressed(null);

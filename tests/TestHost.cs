@@ -239,7 +239,7 @@ public static class TestHost
 			Make<Collider>(raiz + "/Body").gameObject.layer = 31;
 			Make<Animator>(raiz + "/Shield").gameObject.AddComponent<shieldSpawn>();
 			Make<sensor>(raiz + "/Sensor", s => { s.mainObj = car; s.pista = pista; s.cesped = ces; s.agua = agua; });
-			Func<string, Transform> P = p => car.transform.Find(p);
+			Func<string, Transform> Hijo = p => car.transform.Find(p);
 			Make<carComponent>(raiz, cc =>
 			{
 				CarSound sonido = car.GetComponent<CarSound>();
@@ -250,28 +250,28 @@ public static class TestHost
 				cc.skidClip = new AudioClip { name = "derrape" };
 				cc.powerClips = sonidos;
 				cc.reciboHielo = cc.reciboNeumatico = cc.reciboApisonadora = cc.reciboBoomerang = new AudioClip { name = "golpe" };
-				cc.carBody = P("Body").GetComponent<Collider>();
-				cc.shieldPref = P("Shield");
+				cc.carBody = Hijo("Body").GetComponent<Collider>();
+				cc.shieldPref = Hijo("Shield");
 				cc.aceitePref = aceite;
-				cc.aceiteInstancia = P("PowerUp/Aceite");
-				cc.Lanzador = P("PowerUp/Lanzador");
+				cc.aceiteInstancia = Hijo("PowerUp/Aceite");
+				cc.Lanzador = Hijo("PowerUp/Lanzador");
 				cc.cubitoHielo = hielo;
 				cc.neumaticoPref = rueda;
 				cc.Boomerang = boomerang;
 				cc.ApisonadoraPref = api;
 				cc.ApisonadoraPrefTrans = apiTrans;
-				cc.turboPart = P("Turbo").gameObject;
-				cc.sensor = P("Sensor").gameObject;
+				cc.turboPart = Hijo("Turbo").gameObject;
+				cc.sensor = Hijo("Sensor").gameObject;
 				cc.carListener = car.GetComponent<AudioListener>();
 				cc.carSoundSource = car.AddComponent<AudioSource>();
 				cc.carEngineSource = sonido.EngineAudio;
 				cc.carSkidSource = sonido.SkidAudio;
 				cc.carPowerUp = car.AddComponent<AudioSource>();
 				cc.carRecibirPowerUp = car.AddComponent<AudioSource>();
-				cc.camaraClasica = P("CameraViews/Clasica").GetComponent<Camera>();
-				cc.camaraCasco = P("CameraViews/Casco").GetComponent<Camera>();
-				cc.camaraExt = P("CameraViews/Exterior").GetComponent<Camera>();
-				cc.Casco = P("Mesh/Casco");
+				cc.camaraClasica = Hijo("CameraViews/Clasica").GetComponent<Camera>();
+				cc.camaraCasco = Hijo("CameraViews/Casco").GetComponent<Camera>();
+				cc.camaraExt = Hijo("CameraViews/Exterior").GetComponent<Camera>();
+				cc.Casco = Hijo("Mesh/Casco");
 			});
 		}
 		Make<IRDSLevelLoadVariables>("LevelLoad", l => l.selectedCar = coche);
