@@ -60,7 +60,7 @@ namespace UnityEngine
 			if (found == null) return null;
 			string ext = Path.GetExtension(found).ToLowerInvariant();
 			bool image = ext == ".png" || ext == ".jpg" || ext == ".jpeg";
-			if (image) o = type == typeof(Sprite) ? new Sprite() : (Object)new Texture2D(2, 2);
+			if (image) o = type == typeof(Sprite) ? new Sprite() : new Texture2D(2, 2);
 			else if (type.IsAssignableFrom(typeof(TextAsset))) o = new TextAsset(File.ReadAllText(found));
 			if (o == null || !type.IsInstanceOfType(o)) return null;
 			o.name = Path.GetFileNameWithoutExtension(found);
@@ -84,7 +84,7 @@ namespace UnityEngine
 		public string error { get; private set; }
 		public bool isDone { get { return true; } }
 
-		public WWW(string url) : this(url, (WWWForm)null) { }
+		public WWW(string url) : this(url, null) { }
 		public WWW(string url, WWWForm form)
 		{
 			this.url = url;
